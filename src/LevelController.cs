@@ -1,0 +1,18 @@
+using UnityEngine;
+using DTO;
+
+
+
+
+/// <summary>
+/// Placeholder component: Start and Update do nothing.
+/// </summary>
+public class LevelController : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

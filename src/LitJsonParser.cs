@@ -1,0 +1,6 @@
+using UnityEngine;
+using LitJson;
+
+public class LitJsonParser {
+
+}
