@@ -189,7 +189,16 @@ public static class Constant
 
 	public static Dictionary<int, DTO.BulletMetaInfo> parseJsonToBulletsData(string json)
 	{
-		return null;
+		// The keys are written unquoted, which LitJson refuses, so they are quoted first.
+		LitJson.JsonData data = LitJson.JsonMapper.ToObject(System.Text.RegularExpressions.Regex.Replace(json, @"([{,])(\w+):", "$1\"$2\":"));
+		Dictionary<int, DTO.BulletMetaInfo> bulletsData = new Dictionary<int, DTO.BulletMetaInfo>();
+		foreach (string key in data.Keys)
+		{
+			LitJson.JsonData bullet = data[key];
+			bulletsData[(int)bullet["id"]] = new DTO.BulletMetaInfo((int)bullet["id"], (int)bullet["Speed"], (int)bullet["demage"],
+				(string)bullet["spriteName"], (Bullet_Pattern)(int)bullet["pattern"]);
+		}
+		return bulletsData;
 	}
 
 	public static float getHealth(int pLevelNumber)
@@ -610,7 +619,9 @@ public static class Constant
 		LShapeLeft,
 		LShapeRight,
 		HorizontalDiagonalLeft,
-		HorizontalDiagonalRight
+		HorizontalDiagonalRight,
+		Pathtype0,
+		None
 	}
 
 	public enum EnemyType
@@ -681,7 +692,9 @@ public static class Constant
 		Shield = 7,
 		Wingmen = 8,
 		TwinLaser = 9,
-		None = 10
+		None = 10,
+		Lightning = 11,
+		TripleFire = 12
 	}
 
 	public enum Sounds

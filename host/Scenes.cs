@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// The game's scenes, made as the engine would load them from its scene files.
+public static partial class Scenes
+{
+	public static void Load(string name)
+	{
+		Console.WriteLine("Scene " + name);
+		if (name.StartsWith("SceneEp")) Episode(int.Parse(name.Substring(7)));
+		else if (name == "TutorialScene") Tutorial();
+		else if (name == "UIMain") UIMain();
+		else if (name == "SceneEpiSelect") EpisodeSelect();
+		else if (name == "SceneMenu") LevelMenu();
+		else if (name == "IntermediateScene") Intermediate();
+		else if (name == "IntroScene") Intro();
+		else Debug.LogError("Level '" + name + "' is not known");
+	}
+}

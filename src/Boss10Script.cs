@@ -1,0 +1,2 @@
+public class Boss10Script : BossScript {
+}

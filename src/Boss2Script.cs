@@ -1,0 +1,2 @@
+public class Boss2Script : BossScript {
+}

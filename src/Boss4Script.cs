@@ -1,0 +1,2 @@
+public class Boss4Script : BossScript {
+}

@@ -1,0 +1,2 @@
+public class Boss5Script : BossScript {
+}

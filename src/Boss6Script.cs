@@ -1,0 +1,2 @@
+public class Boss6Script : BossScript {
+}

@@ -1,0 +1,2 @@
+public class Boss7Script : BossScript {
+}

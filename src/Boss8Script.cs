@@ -1,0 +1,2 @@
+public class Boss8Script : BossScript {
+}

@@ -1,0 +1,2 @@
+public class Boss9Script : BossScript {
+}

@@ -1,0 +1,199 @@
+// A plain stand-in for the Unity engine's built-in components and assets, written for this project.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Collider : Component { }
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 size = Vector3.one;
+		public Vector3 center;
+
+		internal bool Contains(float x, float y, BoxCollider other)
+		{
+			Vector3 p = transform.position + Vector3.Scale(transform.lossyScale, center);
+			Vector3 s = Vector3.Scale(transform.lossyScale, size);
+			Vector3 o = other == null ? Vector3.zero : Vector3.Scale(other.transform.lossyScale, other.size);
+			return System.Math.Abs(x - p.x) * 2 < System.Math.Abs(s.x) + System.Math.Abs(o.x)
+				&& System.Math.Abs(y - p.y) * 2 < System.Math.Abs(s.y) + System.Math.Abs(o.y);
+		}
+
+		internal bool Overlaps(BoxCollider other)
+		{
+			Vector3 q = other.transform.position + Vector3.Scale(other.transform.lossyScale, other.center);
+			return Contains(q.x, q.y, other);
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public bool isKinematic;
+		public void WakeUp() { }
+	}
+
+	public class Material
+	{
+		public readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
+	}
+
+	public class Renderer : Component
+	{
+		public Material material = new Material();
+	}
+
+	public class AudioClip : Object { }
+
+	public class AudioSource : Component
+	{
+		public AudioClip clip;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Pause() { isPlaying = false; }
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+	}
+
+	public class TextAsset : Object
+	{
+		public string text { get; internal set; }
+	}
+
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length = 1;
+		public List<AnimationEvent> events = new List<AnimationEvent>();
+		public void AddEvent(AnimationEvent e) { events.Add(e); }
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public AnimationClip clip;
+		public float time, speed = 1;
+		internal bool playing, fresh;
+		public float length { get { return clip.length; } }
+	}
+
+	public class Animation : Behaviour
+	{
+		public AnimationClip clip;
+		public List<AnimationClip> clips = new List<AnimationClip>();
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+
+		public AnimationState this[string name] { get { return State(name); } }
+
+		AnimationState State(string name)
+		{
+			AnimationState state;
+			if (!states.TryGetValue(name, out state))
+			{
+				AnimationClip found = clips.Find(c => c.name == name);
+				if (found == null) return null;
+				states[name] = state = new AnimationState { name = name, clip = found };
+			}
+			return state;
+		}
+
+		public void AddClip(AnimationClip newClip, string newName)
+		{
+			if (newClip == null) return;
+			clips.RemoveAll(c => c.name == newName);
+			AnimationClip copy = new AnimationClip { name = newName, length = newClip.length, events = newClip.events };
+			clips.Add(copy);
+			states.Remove(newName);
+		}
+
+		public bool Play() { return Play(clip != null ? clip.name : clips.Count > 0 ? clips[0].name : ""); }
+		public bool Play(string name)
+		{
+			AnimationState state = State(name);
+			if (state == null) return false;
+			foreach (AnimationState other in states.Values) other.playing = false;
+			state.playing = state.fresh = true;
+			Engine.animations.Add(this);
+			return true;
+		}
+		public void Stop() { foreach (AnimationState s in states.Values) s.playing = false; }
+
+		public bool isPlaying
+		{
+			get
+			{
+				foreach (AnimationState s in states.Values) if (s.playing) return true;
+				return false;
+			}
+		}
+
+		internal void Step(float dt)
+		{
+			foreach (AnimationState s in new List<AnimationState>(states.Values))
+			{
+				if (!s.playing) continue;
+				float from = s.time, to = s.time + dt * s.speed;
+				bool first = s.fresh;
+				s.fresh = false;
+				bool ended = s.speed >= 0 ? to >= s.length : to <= 0;
+				s.time = Mathf.Clamp(to, 0, s.length);
+				if (ended) { s.playing = false; s.time = s.speed >= 0 ? 0 : s.length; }
+				foreach (AnimationEvent e in s.clip.events.ToArray())
+				{
+					bool crossed = s.speed >= 0 ? (e.time > from || first && e.time == from) && e.time <= to
+						: (e.time < from || first && e.time == from) && e.time >= to;
+					if (crossed) gameObject.SendMessage(e.functionName);
+				}
+			}
+		}
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider { get; internal set; }
+	}
+
+	public static class Physics
+	{
+		// The game is 2D: a ray along z hits the nearest enabled box that holds its x and y.
+		public static bool Raycast(Ray ray, out RaycastHit hit)
+		{
+			hit = new RaycastHit();
+			float best = float.MaxValue;
+			foreach (BoxCollider box in Engine.Colliders())
+			{
+				float depth = (box.transform.position.z - ray.origin.z) * System.Math.Sign(ray.direction.z);
+				if (depth >= 0 && depth < best && box.Contains(ray.origin.x, ray.origin.y, null))
+				{
+					best = depth;
+					hit.collider = box;
+				}
+			}
+			return hit.collider != null;
+		}
+	}
+
+	public class YieldInstruction { }
+	public sealed class Coroutine : YieldInstruction { internal bool done; }
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+}
