@@ -30,6 +30,16 @@ public static class Make
 		return go.AddComponent<T>();
 	}
 
+	// Sets a serialized field, public or private, as the scene file would.
+	public static T Set<T>(this T component, string field, object value)
+	{
+		System.Reflection.FieldInfo info = null;
+		for (Type t = component.GetType(); info == null && t != null; t = t.BaseType)
+			info = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+		info.SetValue(component, value);
+		return component;
+	}
+
 	public static TextMesh Text(string name, Transform parent, string text = "")
 	{
 		TextMesh mesh = Obj(name, parent).Add<TextMesh>();

@@ -11,7 +11,10 @@ public static partial class Scenes
 		upsight.androidAppToken = "YOUR_UPSIGHT_APP_TOKEN";
 		upsight.androidAppSecret = "YOUR_UPSIGHT_APP_SECRET";
 		Object.DontDestroyOnLoad(Make.Obj("BGMusic", null, 0, 0, typeof(AudioSource)).Tagged("BGMusic"));
-		Object.DontDestroyOnLoad(Make.Obj("SoundManager", null, 0, 0, typeof(SoundManagerScript), typeof(AudioSource)).Tagged("SoundManager"));
+		GameObject sound = Make.Obj("SoundManager", null, 0, 0, typeof(SoundManagerScript)).Tagged("SoundManager");
+		sound.GetComponent<SoundManagerScript>().sounds = new AudioSource[System.Enum.GetValues(typeof(Constant.Sounds)).Length];
+		for (int i = 0; i < sound.GetComponent<SoundManagerScript>().sounds.Length; i++) sound.GetComponent<SoundManagerScript>().sounds[i] = sound.Add<AudioSource>();
+		Object.DontDestroyOnLoad(sound);
 		Object.DontDestroyOnLoad(Make.Obj("Flurry", null, 0, 0, typeof(FlurryManager)).Tagged("Flurry"));
 		Make.Obj("SharedPrefHandler", null, 0, 0, typeof(SharedPrefHandler));
 	}

@@ -10,7 +10,6 @@ public static class Program
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		Engine.SceneLoader = Scenes.Load;
-		Engine.Build(Scenes.Persistent);
 		Application.LoadLevel(args.Length > 0 ? args[0] : "UIMain");
 		Engine.Frame();
 		string line;

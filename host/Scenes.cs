@@ -5,9 +5,14 @@ using UnityEngine;
 // The game's scenes, made as the engine would load them from its scene files.
 public static partial class Scenes
 {
+	static bool started;
+
+	// The objects that live across scenes come with the first scene, as in the game's first scene file.
 	public static void Load(string name)
 	{
 		Console.WriteLine("Scene " + name);
+		if (!started) Persistent();
+		started = true;
 		if (name.StartsWith("SceneEp")) Episode(int.Parse(name.Substring(7)));
 		else if (name == "TutorialScene") Tutorial();
 		else if (name == "UIMain") UIMain();
