@@ -13,10 +13,10 @@ public static partial class Scenes
 		Console.WriteLine("Scene " + name);
 		if (!started) Persistent();
 		started = true;
-		if (name.StartsWith("SceneEp")) Episode(int.Parse(name.Substring(7)));
+		if (name == "SceneEpiSelect") EpisodeSelect();
+		else if (name.StartsWith("SceneEp")) Episode(int.Parse(name.Substring(7)));
 		else if (name == "TutorialScene") Tutorial();
 		else if (name == "UIMain") UIMain();
-		else if (name == "SceneEpiSelect") EpisodeSelect();
 		else if (name == "SceneMenu") LevelMenu();
 		else if (name == "IntermediateScene") Intermediate();
 		else if (name == "IntroScene") Intro();

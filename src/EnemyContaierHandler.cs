@@ -465,8 +465,7 @@ public class EnemyContaierHandler : MonoBehaviour {
 				switch(data[1]){
 					case 'L' : definition.moveType = Constant.EnemyMovePattern.LShapeLeft;
 								break;
-					// Both "L" and "R" give LShapeLeft; only other letters give LShapeRight.
-					case 'R' : definition.moveType = Constant.EnemyMovePattern.LShapeLeft;
+					case 'R' : definition.moveType = Constant.EnemyMovePattern.LShapeRight;
 								break;
 					default :	definition.moveType = Constant.EnemyMovePattern.LShapeRight; break;
 				

@@ -593,14 +593,13 @@ public class EnemyContaierHandlerNew : MonoBehaviour {
 		}
 		else if(waveMovement.Equals("L"))
 		{
-			// Both L and R give LShapeLeft; only other letters give LShapeRight.
 			switch(data[1])
 			{
 			case 'L':
 				result.moveType = Constant.EnemyMovePattern.LShapeLeft;
 				break;
 			case 'R':
-				result.moveType = Constant.EnemyMovePattern.LShapeLeft;
+				result.moveType = Constant.EnemyMovePattern.LShapeRight;
 				break;
 			default:
 				result.moveType = Constant.EnemyMovePattern.LShapeRight;

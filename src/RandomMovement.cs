@@ -50,6 +50,7 @@ public class RandomMovement : MonoBehaviour {
 		transform.position = Vector3.Lerp(from, to, elapsed / time);
 		if(elapsed >= time){
 			// Point i reached.
+			SendMessage("OnTriggerBoss");
 			elapsed -= time;
 			from = to;
 			if(!advance())

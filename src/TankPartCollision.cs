@@ -42,6 +42,7 @@ public class TankPartCollision : MonoBehaviour {
 			blast.AnimationEventTriggered = HandleAnimationEvent;
 			blast.PlayFrom(0);
 		}
+		SendMessage("DestoryingSelfHook");
 		if(onPartDestroyedEvent != null)
 			onPartDestroyedEvent();
 	}
