@@ -9,6 +9,7 @@ public class PlayerEntity : Entity {
 
 	const int MAX_BULLET_COUNT = 5;
 	const float WAVE_MAGNITUDE_STEP = 10f;
+	static readonly float[] SECONDARY_DAMAGE = { Constant.Rocket1_Damage, Constant.TrackerGun_Damage, Constant.Rocket2_Damage, Constant.LazerTracker_Damage, Constant.Lazer_Damage };
 
 	public PlayerBomb bombPrefab;
 	private Cannon gun;
@@ -17,6 +18,22 @@ public class PlayerEntity : Entity {
 	void Awake () {
 		gun = GetComponentInChildren<Cannon>();
 		bomb = GetComponentInChildren<Bomb>();
+	}
+
+	/// <summary>
+	/// Fires the weapon selected in the store, if it is one of the five with bullet data (ids 0 to 4
+	/// in the order of Constant.SecondaryWeapon); its shots carry a PlayerBullet so enemies take
+	/// the weapon's damage.
+	/// </summary>
+	void Start () {
+		int id = PreferenceManager.GetSelectedWeapon() - (int)Constant.SecondaryWeapon.RocketI;
+		if(id < 0 || id >= SECONDARY_DAMAGE.Length)
+			return;
+		CannonSecondryEmo secondary = GetComponentInChildren<CannonSecondryEmo>();
+		secondary.triggerOn(secondary.mBulletPattern, id);
+		PlayerBullet shot = secondary.Emo.gameObject.AddComponent<PlayerBullet>();
+		shot.isPlayerBullet = true;
+		shot.DAMAGE = SECONDARY_DAMAGE[id];
 	}
 
 	/// <summary>

@@ -317,12 +317,14 @@ public static class CombatTests
 		}
 
 		[Fact]
-		public void TheBossStandsWhileAPartStands()
+		public void TheBossStandsWhileAPartStandsHoweverOftenAFallenOneIsHit()
 		{
 			PlayerControlScript root = null;
 			BossScript boss = null;
 			Engine.Build(() => { root = Root(); boss = Boss(root); });
 			StartBoss(boss);
+			Shot(true, 5000, At(boss, "BackLeft"));
+			Engine.Run(1);
 			Shot(true, 5000, At(boss, "BackLeft"));
 			Engine.Run(3);
 			Assert.False(root.isLevelCompleteFailShown);

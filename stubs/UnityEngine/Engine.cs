@@ -346,6 +346,9 @@ namespace UnityEngine
 
 		static bool Touchable(Collider c) { return c && c.enabled && c.gameObject.activeInHierarchy; }
 
+		// A box switched off ends its contacts: on again, it enters anew.
+		internal static void Untouch() { touching.RemoveWhere(p => !Touchable(p.Item1) || !Touchable(p.Item2)); }
+
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;

@@ -65,6 +65,7 @@ namespace UnityEngine
 			if (active == value) return;
 			active = value;
 			Engine.Refresh(this);
+			if (!value) Engine.Untouch();
 		}
 
 		public T GetComponent<T>() where T : class
@@ -162,6 +163,7 @@ namespace UnityEngine
 				if (isEnabled == value) return;
 				isEnabled = value;
 				if (this is MonoBehaviour) Engine.Refresh((MonoBehaviour)this);
+				if (this is Collider && !value) Engine.Untouch();
 			}
 		}
 
