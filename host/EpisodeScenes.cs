@@ -69,10 +69,15 @@ public static partial class Scenes
 		factory.playerBullet = bullet;
 		factory.secondryEmo = Engine.Prefab("SecondryEmo").Add<SecondryEmo>();
 		factory.secondryEmo.gameObject.Add<tk2dSprite>();
-		factory.secondryEmo.gameObject.Anim();
-		factory.secondryEmo.gameObject.Box(12, 24, true);
+		factory.secondryEmo.gameObject.Anim(Make.Clip("Default", 1));
+		factory.secondryEmo.gameObject.Box(12, 24);
 		factory.mAnimationsList = new AnimationClip[5];
-		for (int i = 0; i < 5; i++) factory.mAnimationsList[i] = Make.Clip("Emo" + i, 0.5f);
+		for (int i = 0; i < 5; i++)
+		{
+			// Each shot flies up from its cannon, the rockets straight, the trackers in a curve.
+			factory.mAnimationsList[i] = Make.Clip("Emo" + i, 1.5f);
+			factory.mAnimationsList[i].positions.AddRange(new[] { Vector3.zero, new Vector3(i % 2 * 40, 450, 0), new Vector3(0, 900, 0) });
+		}
 
 		HUDHandler hud = Make.Obj("HUD", null, 0, 0, typeof(HUDHandler)).GetComponent<HUDHandler>();
 		hud.player = player.GetComponent<PlayerCollisionScript>();
@@ -183,7 +188,7 @@ public static partial class Scenes
 		enemy.BaseHealth = 10 + 5 * code;
 		go.Add<tk2dSprite>().SetSprite("enemy" + code);
 		go.Add<Renderer>();
-		go.Box(60, 60);
+		go.Box(60, 60, true);
 		enemy.deathAnimation = Blast(go.transform);
 		enemy.mCannon = Gun("Cannon", go.transform, 0, -30, bullet, false, 270);
 		go.transform.GetChild(1).gameObject.Add<TimeTriggerController>().triggerTime = new float[] { 2, 1 };

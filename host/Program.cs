@@ -12,6 +12,7 @@ public static class Program
 		Engine.SceneLoader = Scenes.Load;
 		Application.LoadLevel(args.Length > 0 ? args[0] : "UIMain");
 		Engine.Frame();
+		Engine.Frame();
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -46,6 +47,7 @@ public static class Program
 				break;
 			case "scene":
 				Application.LoadLevel(words[1]);
+				Engine.Frame();
 				Engine.Frame();
 				break;
 			case "show":

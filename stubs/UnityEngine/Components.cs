@@ -1,4 +1,5 @@
 // A plain stand-in for the Unity engine's built-in components and assets, written for this project.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -73,6 +74,8 @@ namespace UnityEngine
 	{
 		public float length = 1;
 		public List<AnimationEvent> events = new List<AnimationEvent>();
+		// The stand-in's curve: local positions spread evenly over the clip.
+		public List<Vector3> positions = new List<Vector3>();
 		public void AddEvent(AnimationEvent e) { events.Add(e); }
 	}
 
@@ -85,13 +88,16 @@ namespace UnityEngine
 		public float length { get { return clip.length; } }
 	}
 
-	public class Animation : Behaviour
+	public class Animation : MonoBehaviour
 	{
+		public bool playAutomatically = true;
 		public AnimationClip clip;
 		public List<AnimationClip> clips = new List<AnimationClip>();
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this[string name] { get { return State(name); } }
+
+		void OnEnable() { if (playAutomatically && clip != null) Play(clip.name); }
 
 		AnimationState State(string name)
 		{
@@ -109,7 +115,7 @@ namespace UnityEngine
 		{
 			if (newClip == null) return;
 			clips.RemoveAll(c => c.name == newName);
-			AnimationClip copy = new AnimationClip { name = newName, length = newClip.length, events = newClip.events };
+			AnimationClip copy = new AnimationClip { name = newName, length = newClip.length, events = newClip.events, positions = newClip.positions };
 			clips.Add(copy);
 			states.Remove(newName);
 		}
@@ -145,6 +151,13 @@ namespace UnityEngine
 				s.fresh = false;
 				bool ended = s.speed >= 0 ? to >= s.length : to <= 0;
 				s.time = Mathf.Clamp(to, 0, s.length);
+				int keys = s.clip.positions.Count;
+				if (keys > 1)
+				{
+					float at = s.time / s.length * (keys - 1);
+					int k = Math.Min((int)at, keys - 2);
+					transform.localPosition = Vector3.Lerp(s.clip.positions[k], s.clip.positions[k + 1], at - k);
+				}
 				if (ended) { s.playing = false; s.time = s.speed >= 0 ? 0 : s.length; }
 				foreach (AnimationEvent e in s.clip.events.ToArray())
 				{
