@@ -33,7 +33,8 @@ public static class Program
 				Engine.Frame();
 				break;
 			case "key":
-				Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+				KeyCode key;
+				if (Enum.TryParse(words[1], true, out key)) Engine.PressKey(key);
 				Engine.Frame();
 				break;
 			case "touch":

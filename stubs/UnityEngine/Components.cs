@@ -20,16 +20,10 @@ namespace UnityEngine
 				&& System.Math.Abs(y - p.y) * 2 < System.Math.Abs(s.y) + System.Math.Abs(o.y);
 		}
 
-		internal bool Overlaps(BoxCollider other)
-		{
-			Vector3 q = other.transform.position + Vector3.Scale(other.transform.lossyScale, other.center);
-			return Contains(q.x, q.y, other);
-		}
 	}
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic;
 		public void WakeUp() { }
 	}
 
@@ -44,11 +38,8 @@ namespace UnityEngine
 		public Material material = new Material();
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Component
 	{
-		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
@@ -81,7 +72,6 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public string name;
 		public AnimationClip clip;
 		public float time, speed = 1;
 		internal bool playing, fresh;
@@ -90,14 +80,13 @@ namespace UnityEngine
 
 	public class Animation : MonoBehaviour
 	{
-		public bool playAutomatically = true;
 		public AnimationClip clip;
 		public List<AnimationClip> clips = new List<AnimationClip>();
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this[string name] { get { return State(name); } }
 
-		void OnEnable() { if (playAutomatically && clip != null) Play(clip.name); }
+		void OnEnable() { if (clip != null) Play(clip.name); }
 
 		AnimationState State(string name)
 		{
@@ -106,7 +95,7 @@ namespace UnityEngine
 			{
 				AnimationClip found = clips.Find(c => c.name == name);
 				if (found == null) return null;
-				states[name] = state = new AnimationState { name = name, clip = found };
+				states[name] = state = new AnimationState { clip = found };
 			}
 			return state;
 		}
@@ -130,7 +119,6 @@ namespace UnityEngine
 			Engine.animations.Add(this);
 			return true;
 		}
-		public void Stop() { foreach (AnimationState s in states.Values) s.playing = false; }
 
 		public bool isPlaying
 		{
@@ -200,11 +188,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-	public sealed class Coroutine : YieldInstruction { internal bool done; }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class Coroutine { internal bool done; }
+	public sealed class WaitForEndOfFrame { }
+	public sealed class WaitForFixedUpdate { }
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }

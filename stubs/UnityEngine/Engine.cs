@@ -12,7 +12,6 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator body;
-			public string methodName;
 			public Coroutine handle = new Coroutine();
 			public object wait;
 			public float resumeAt;
@@ -59,8 +58,7 @@ namespace UnityEngine
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
 			Time.timeScale = 1;
 			building = frameCount = 0;
-			pendingLevel = null;
-			Application.loadedLevelName = null;
+			pendingLevel = Application.loadedLevelName = null;
 			SceneLoader = null;
 			QuitRequested = false;
 		}
@@ -242,7 +240,7 @@ namespace UnityEngine
 				if (p.Length == 1 && arg is string && p[0].ParameterType != typeof(string) && p[0].ParameterType != typeof(object))
 					arg = p[0].ParameterType.IsEnum ? Enum.Parse(p[0].ParameterType, (string)arg) : Convert.ChangeType(arg, p[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
 				object result = m.Invoke(b, p.Length == 0 ? null : new[] { arg });
-				if (result is IEnumerator) StartCoroutine(b, (IEnumerator)result, name);
+				if (result is IEnumerator) StartCoroutine(b, (IEnumerator)result);
 			}
 			catch (TargetInvocationException e) { Report(e.InnerException); }
 		}
@@ -253,14 +251,14 @@ namespace UnityEngine
 			Console.WriteLine("Exception: " + e);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
 		{
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Routine r = new Routine { owner = owner, body = body, methodName = methodName };
+			Routine r = new Routine { owner = owner, body = body };
 			if (Step(r)) routines.Add(r);
 			return r.handle;
 		}
