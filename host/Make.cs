@@ -62,12 +62,9 @@ public static class Make
 		return box;
 	}
 
-	public static AnimationClip Clip(string name, float length, params object[] events)
+	public static AnimationClip Clip(string name, float length)
 	{
-		AnimationClip clip = new AnimationClip { name = name, length = length };
-		for (int i = 0; i + 1 < events.Length; i += 2)
-			clip.AddEvent(new AnimationEvent { time = Convert.ToSingle(events[i]), functionName = (string)events[i + 1] });
-		return clip;
+		return new AnimationClip { name = name, length = length };
 	}
 
 	public static Animation Anim(this GameObject go, params AnimationClip[] clips)
