@@ -136,6 +136,7 @@ public class LevelCompleteScript : MonoBehaviour {
 		{
 			Constant.CURRENT_LVL = 1;
 		}
+		Constant.resumeGame();
 		Application.LoadLevel("SceneEpiSelect");
 	}
 	
