@@ -57,6 +57,7 @@ public static partial class Scenes
 		root.GetComponent<PlayerControlScript>().Set("Player", player.GetComponent<PlayerEntity>());
 		Gun("Cannon", player.transform, 0, 30, bullet, true, 90).gameObject.Add<TimeTriggerController>().triggerTime = new float[0];
 		PlayerBomb bomb = Engine.Prefab("PlayerBomb").Add<PlayerBomb>();
+		bomb.gameObject.Add<tk2dSprite>();
 		bomb.gameObject.Box(120, 120, true);
 		bomb.tag = "Bomb";
 		player.GetComponent<PlayerEntity>().bombPrefab = bomb;
@@ -120,6 +121,8 @@ public static partial class Scenes
 		spawner.animationSources = sources;
 		spawner.airEnemyPrefabs = new List<EnemyScript>();
 		for (int code = 1; code <= 9; code++) spawner.airEnemyPrefabs.Add(Enemy(ep == 5 && code == 5 || code == 3 || ep == 5 && code == 6 ? 3 : code, bullet, deformerSource, false));
+		// The bonus crosses the screen from the spawner and leaves it below.
+		spawner.airEnemyPrefabs[1].gameObject.Anim(Make.Clip("BonusCross", 6, Vector3.zero, new Vector3(-150, -450, 0), new Vector3(100, -950, 0)));
 		spawner.groundEnemyPrefabs = new List<EnemyScript>();
 		for (int code = 1; code <= 7; code++) spawner.groundEnemyPrefabs.Add(code == 1 || code == 3 || code == 7 ? Enemy(code, bullet, deformerSource, true) : null);
 		spawner.seaEnemyPrefabs = new List<EnemyScript>();

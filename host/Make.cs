@@ -62,9 +62,11 @@ public static class Make
 		return box;
 	}
 
-	public static AnimationClip Clip(string name, float length)
+	public static AnimationClip Clip(string name, float length, params Vector3[] positions)
 	{
-		return new AnimationClip { name = name, length = length };
+		AnimationClip clip = new AnimationClip { name = name, length = length };
+		clip.positions.AddRange(positions);
+		return clip;
 	}
 
 	public static Animation Anim(this GameObject go, params AnimationClip[] clips)

@@ -23,7 +23,9 @@ public static partial class Scenes
 	{
 		GameObject root = Make.Obj("UIMain", null, 0, 0, typeof(UIMainMenu));
 		UIMainMenu menu = root.GetComponent<UIMainMenu>();
-		root.Anim(Make.Clip("OpenSelectEpisode", 0.5f), Make.Clip("StoreToPlayAnim", 1), Make.Clip("OpenStoreAnim", 1));
+		// The menu slides to x -960 to show LevelPanel, to x 960 to show the store; a button plays each move.
+		Vector3 levels = new Vector3(-960, 0, 0), onStore = new Vector3(960, 0, 0);
+		root.Anim(Make.Clip("OpenSelectEpisode", 0.5f, Vector3.zero, levels), Make.Clip("StoreToPlayAnim", 1, onStore, levels), Make.Clip("OpenStoreAnim", 1, Vector3.zero, onStore)).clip = null;
 		menu.CharacterButtonsPanel = Make.Obj("CharacterButtonsPanel", root.transform, 240, 300).transform;
 		menu.BottomBar = Make.Obj("BottomBar", root.transform, 240, 60).transform;
 		menu.EpisodePanel = Make.Obj("EpisodePanel", root.transform, 480, 0);
@@ -56,7 +58,7 @@ public static partial class Scenes
 		menu.mDailyGiftManager = giftManager;
 
 		GameObject topBar = Make.Obj("TopBar", root.transform, 240, 770, typeof(TopBar));
-		topBar.Anim(Make.Clip("TopBarSlideIn", 0.8f));
+		topBar.Anim(Make.Clip("TopBarSlideIn", 0.8f, new Vector3(240, 860, 0), new Vector3(240, 770, 0)));
 		topBar.GetComponent<TopBar>().slideInButton = Make.Sprite("SlideButton", topBar.transform, "multi-buttons-bg_arrow_right");
 	}
 

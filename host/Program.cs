@@ -18,6 +18,12 @@ public static class Program
 		{
 			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length > 0) Command(words);
+			// As in the engine, a new scene's Start methods run before the player can touch it.
+			while (Scenes.Loaded && !Engine.QuitRequested)
+			{
+				Scenes.Loaded = false;
+				Engine.Frame();
+			}
 		}
 	}
 
@@ -49,7 +55,6 @@ public static class Program
 			case "scene":
 				Application.LoadLevel(words[1]);
 				Engine.Frame();
-				Engine.Frame();
 				break;
 			case "show":
 				GameObject shown = Make.Find(words[1]);
@@ -68,7 +73,7 @@ public static class Program
 	static void Show(Transform t, string indent)
 	{
 		GameObject go = t.gameObject;
-		string line = indent + go.name + (go.activeSelf ? "" : " (inactive)") + " " + t.position;
+		string line = indent + go.name + (go.activeSelf ? "" : " (inactive)") + " " + t.position + " scale " + t.localScale;
 		TextMesh text = go.GetComponent<TextMesh>();
 		if (text != null) line += " \"" + text.text + "\"";
 		tk2dSprite sprite = go.GetComponent<tk2dSprite>();

@@ -6,6 +6,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	static bool started;
+	public static bool Loaded;
 
 	// The objects that live across scenes come with the first scene, as in the game's first scene file.
 	public static void Load(string name)
@@ -13,6 +14,7 @@ public static partial class Scenes
 		Console.WriteLine("Scene " + name);
 		if (!started) Persistent();
 		started = true;
+		Loaded = true;
 		if (name == "SceneEpiSelect") EpisodeSelect();
 		else if (name.StartsWith("SceneEp")) Episode(int.Parse(name.Substring(7)));
 		else if (name == "TutorialScene") Tutorial();

@@ -230,6 +230,24 @@ public static class CombatTests
 			Assert.Empty(Engine.Exceptions);
 		}
 
+		// Issue F: "next" on the level-complete screen leaves the next level running, not paused.
+		[Fact]
+		public void NextAfterAWonLevelLeavesTheNextLevelRunning()
+		{
+			PlayerControlScript root = null;
+			Engine.Build(() => root = Root());
+			root.isWon = true;
+			root.showLevelFailCompleteScreen();
+			Engine.Frame();
+			Assert.Equal(0, Time.timeScale);
+			root.GetComponentInChildren<LevelCompleteScript>().onNextPressed();
+			Engine.Frame();
+			Engine.Build(() => Root());
+			Engine.Frame();
+			Assert.Equal(2, Constant.CURRENT_LVL);
+			Assert.Equal(1, Time.timeScale);
+		}
+
 		// Issue 4: E1L1's table (one wave a line: 2C, then 2L,2R, then 3C,3L,3R) through the spawner, then the boss.
 		// Each spawn gets a new RandomMovement along its path: C TopToDown, L TopToDownLeft, R TopToDownRight.
 		[Fact]
