@@ -99,7 +99,7 @@ public static partial class Scenes
 		Path("TopToDown", Make.Obj("SourceContainer").transform, Paths["TopToDown"]);
 		Path("BossSource", null, 240, 640, 240, 600);
 		GameObject deformerSource = Make.Obj("DeformerSource");
-		Path("MainSource", deformerSource.transform, Paths["TopToDown"]);
+		Path("MainSource", deformerSource.transform, 240, 700, 240, 500);
 		Path("Part1", deformerSource.transform, Paths["ZigzagLeft"]);
 		Path("Part2", deformerSource.transform, Paths["ZigzagRight"]);
 
@@ -120,6 +120,7 @@ public static partial class Scenes
 		spawner.animationSources = sources;
 		spawner.airEnemyPrefabs = new List<EnemyScript>();
 		for (int code = 1; code <= 9; code++) spawner.airEnemyPrefabs.Add(Enemy(ep == 5 && code == 5 || code == 3 || ep == 5 && code == 6 ? 3 : code, bullet, deformerSource, false));
+		if (ep == 4) DeathSpawner(spawner.airEnemyPrefabs[6], bullet);
 		spawner.groundEnemyPrefabs = new List<EnemyScript>();
 		for (int code = 1; code <= 7; code++) spawner.groundEnemyPrefabs.Add(code == 1 || code == 3 || code == 7 ? Enemy(code, bullet, deformerSource, true) : null);
 		spawner.seaEnemyPrefabs = new List<EnemyScript>();
@@ -181,16 +182,15 @@ public static partial class Scenes
 	// An enemy prefab for a type code: 2 bonus, 3 tracker, 8 deformer, 7 and 9 move on their own.
 	static EnemyScript Enemy(int code, PlayerBullet bullet, GameObject deformerSource, bool ground)
 	{
+		if (code == 8) return Deformer(bullet, deformerSource);
 		GameObject go = Engine.Prefab((ground ? "Ground" : "Enemy") + code).Tagged("enemy");
-		if (code == 8) go.Add<DeformerScript>().source = deformerSource;
-		if (code == 8) go.Add<RandomMovement>().loop = false;
 		EnemyScript enemy = go.Add<EnemyScript>();
 		enemy.BaseHealth = 10 + 5 * code;
 		go.Add<tk2dSprite>().SetSprite("enemy" + code);
 		go.Add<Renderer>();
 		go.Box(60, 60, true);
 		enemy.deathAnimation = Blast(go.transform);
-		enemy.mCannon = Gun("Cannon", go.transform, 0, -30, bullet, false, 270);
+		enemy.mCannon = ground && code == 7 ? ShellGun(go.transform) : Gun("Cannon", go.transform, 0, -30, bullet, false, 270);
 		go.transform.GetChild(1).gameObject.Add<TimeTriggerController>().triggerTime = new float[] { 2, 1 };
 		go.transform.GetChild(1).GetComponent<TimeTriggerController>().loop = true;
 		if (code == 3)
@@ -202,14 +202,7 @@ public static partial class Scenes
 		if (code == 2) go.Add<BonusEnemyScript>();
 		if (code == 7 && !ground) go.Add<SimpleMovementScript>();
 		if (code == 9) go.Add<CircularMovementScript>();
-		if (code == 8)
-			for (int i = 0; i < 2; i++)
-			{
-				EnemyScript part = Enemy(1, bullet, null, false);
-				part.transform.parent = go.transform;
-				part.transform.localPosition = new Vector3(60 * i - 30, 0, 0);
-				part.collider.enabled = false;
-			}
+		Arm(enemy, code, ground);
 		return enemy;
 	}
 
