@@ -1,0 +1,113 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Enemy prefabs of issue 10 as the host builds them, spawned by the episode's own spawner with its waves held.
+public class EnemyTests : GameTest
+{
+	public EnemyTests()
+	{
+		Constant.isMusicEnabled = true;
+		typeof(Constant).GetField("soundManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		GameObject sound = Make.Obj("SoundManager").Tagged("SoundManager");
+		sound.Add<SoundManagerScript>().sounds = Enumerable.Range(0, 13).Select(i => sound.Add<AudioSource>()).ToArray();
+	}
+
+	// The episode's scene; the player stands aside, out of the enemies' way.
+	static EnemyContaierHandler Battle(int ep)
+	{
+		Constant.CURRENT_EP = ep;
+		Engine.Build(() => typeof(Scenes).GetMethod("Battle", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { ep }));
+		Make.Find("EnemySpawner").GetComponent<EnemyContaierHandler>().enabled = false;
+		Make.Find("Player").transform.position = new Vector3(440, 150, 0);
+		Engine.Frame();
+		return Make.Find("EnemySpawner").GetComponent<EnemyContaierHandler>();
+	}
+
+	static GameObject Spawn(EnemyContaierHandler spawner, int code, Constant.EnemyType type, bool ground = false)
+	{
+		return spawner.spawnEnemy(new EnemyDefinition { PrefabId = code, type = type, location = ground ? Constant.EnemyLocation.GROUND : Constant.EnemyLocation.AIR, moveType = Constant.EnemyMovePattern.NoMovement });
+	}
+
+	static PlayerBullet[] Shots(string name)
+	{
+		return Engine.Roots().Where(go => go.name == name && go.activeSelf && !go.GetComponent<PlayerBullet>().isPlayerBullet).Select(go => go.GetComponent<PlayerBullet>()).ToArray();
+	}
+
+	[Fact]
+	public void DeformerSplitsIntoPartsThatRoamAndFireTheSpiral()
+	{
+		EnemyContaierHandler spawner = Battle(1);
+		GameObject deformer = Spawn(spawner, 8, Constant.EnemyType.Deformer);
+		Engine.Run(5.1f);
+		Assert.True(deformer == null);
+		EnemyScript[] parts = spawner.GetComponentsInChildren<EnemyScript>();
+		Assert.Equal(2, parts.Length);
+		Vector3 at = parts[0].transform.position;
+		Engine.Run(0.5f);
+		Assert.NotEqual(at, parts[0].transform.position);
+		Assert.All(parts, p => Assert.Equal(Constant.Bullet_Pattern.SPIRAL, p.mCannon.mBulletPattern));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void DeathSpawnerItemsSpreadFadeFireAndGo()
+	{
+		GameObject enemy = Spawn(Battle(4), 7, Constant.EnemyType.Spawner);
+		Ep9DeathSpawnedItemContoller[] items = enemy.GetComponentsInChildren<Ep9DeathSpawnedItemContoller>(true);
+		Engine.Frame();
+		enemy.GetComponent<EnemyScript>().onCollideWithPlayer();
+		Engine.Run(1.2f);
+		Assert.All(items, i => Assert.InRange(Vector3.Distance(i.transform.position, i.parentPosition), 90, 111));
+		Assert.All(items, i => Assert.True(i.GetComponent<tk2dSprite>().color.a < 1));
+		Engine.Run(2.3f);
+		Assert.All(items, i => Assert.True(i == null));
+		Assert.True(Shots("Bullet(Clone)").Length >= 4);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ClusterShotBurstsIntoShells()
+	{
+		Spawn(Battle(1), 5, Constant.EnemyType.Teleporter);
+		Engine.Run(2.4f);
+		Assert.Empty(Shots("Shell(Clone)"));
+		Engine.Run(0.2f);
+		Assert.Equal(6, Shots("Shell(Clone)").Length);
+		Assert.False(Make.Find("Cluster(Clone)").activeSelf);
+	}
+
+	[Fact]
+	public void HitShowsItsAnimationThenGoes()
+	{
+		GameObject enemy = Spawn(Battle(1), 1, Constant.EnemyType.Simple);
+		enemy.transform.position = new Vector3(440, 400, 0);
+		GameObject hit = null;
+		for (int i = 0; i < 60 && hit == null; i++)
+		{
+			Engine.Frame();
+			hit = Make.Find("HitAnimation(Clone)");
+		}
+		Assert.NotNull(hit);
+		Engine.Run(0.3f);
+		Assert.True(hit == null);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void GroundGunsTurnToThePlayerAndFireShells()
+	{
+		EnemyContaierHandler spawner = Battle(3);
+		GameObject turret = Spawn(spawner, 1, Constant.EnemyType.Simple, true);
+		GameObject gun = Spawn(spawner, 7, Constant.EnemyType.Spawner, true);
+		turret.transform.position = gun.transform.position = new Vector3(240, 600, 0);
+		Engine.Run(1.6f);
+		// The turret's gun, 30 below it when built, now stands between it and the player.
+		Vector3 player = Make.Find("Player").transform.position;
+		Assert.Equal(Vector3.Distance(turret.transform.position, player) - 30, Vector3.Distance(turret.transform.GetChild(1).position, player), 1);
+		PlayerBullet shell = Shots("Shell(Clone)").Single();
+		Assert.Equal(10, shell.DAMAGE);
+		Assert.True(shell.SpeedX > 0);
+	}
+}
