@@ -124,6 +124,7 @@ public static partial class Scenes
 		for (int code = 1; code <= 7; code++) spawner.groundEnemyPrefabs.Add(code == 1 || code == 3 || code == 7 ? Enemy(code, bullet, deformerSource, true) : null);
 		spawner.seaEnemyPrefabs = new List<EnemyScript>();
 		spawner.Boss = Boss(ep, bullet, root.GetComponent<PlayerControlScript>());
+		if (ep == 5) OtherBosses(spawner, bullet);
 
 		GameObject background = Make.Obj("Background", null, 240, 400, typeof(ParallaxHandler), typeof(Renderer));
 		spawner.ParallaxScript = background.GetComponent<ParallaxHandler>();
@@ -226,16 +227,8 @@ public static partial class Scenes
 		path.source = GameObject.Find("BossSource");
 		path.loop = true;
 		path.time = 2;
-		for (int i = 0; i < BossCannons.Length; i++)
-		{
-			// The parts stand in a column over the player's line of fire.
-			Cannon gun = Gun(BossCannons[i], boss.transform, 0, -60 + 12 * i, bullet, false, 270);
-			gun.rateOfFire = 1;
-			bossScript.Set(BossCannons[i], gun);
-			if (i == 0) continue;
-			gun.gameObject.Box(80, 10);
-			gun.gameObject.Add<TankPartCollision>().deathAnimation = Blast(null);
-		}
+		Cannons(bossScript, bullet);
+		if (ep == 4) Boss9Parts(bossScript, bullet);
 		return boss;
 	}
 
