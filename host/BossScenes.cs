@@ -61,9 +61,7 @@ public static partial class Scenes
 		BossScript boss2 = Tank("Boss2", typeof(Boss2Script), bullet);
 		EnemyScript drone = Enemy(1, bullet, null, false);
 		drone.name = "BossDrone";
-		AnimationClip flight = Make.Clip("BossEnemySpawnRightAnim", 3);
-		flight.positions.AddRange(new[] { Vector3.zero, new Vector3(80, -200, 0), new Vector3(-40, -750, 0) });
-		drone.gameObject.Anim(flight);
+		drone.gameObject.Anim(Make.Clip("BossEnemySpawnRightAnim", 3, Vector3.zero, new Vector3(80, -200, 0), new Vector3(-40, -750, 0)));
 		for (int i = 0; i < 2; i++)
 		{
 			BossEnemySpawnerScript hatch = Make.Obj(i == 0 ? "LeftHatch" : "RightHatch", boss2.transform, 260 * i - 130, 0, typeof(BossEnemySpawnerScript)).GetComponent<BossEnemySpawnerScript>();
@@ -141,7 +139,9 @@ public static partial class Scenes
 	{
 		GameObject box = Make.Obj("HitBox", parent, x, y);
 		box.Box(size, size, true);
-		box.Add<GroupCollisionScript>().PartId = id;
+		GroupCollisionScript group = box.Add<GroupCollisionScript>();
+		group.PartId = id;
+		group.hitAnimationPrefab = hitAnimation;
 		return box;
 	}
 
