@@ -77,7 +77,8 @@ public static class Program
 		TextMesh text = go.GetComponent<TextMesh>();
 		if (text != null) line += " \"" + text.text + "\"";
 		tk2dSprite sprite = go.GetComponent<tk2dSprite>();
-		if (sprite != null) line += " sprite " + sprite.CurrentSprite.name;
+		if (sprite != null) line += " sprite " + sprite.CurrentSprite.name + (sprite.color.a < 1 ? " alpha " + sprite.color.a.ToString("F2") : "");
+		if (t.eulerAngles.z != 0) line += " rotation " + t.eulerAngles.z.ToString("F0");
 		Console.WriteLine(line);
 		foreach (Transform child in t) Show(child, indent + "  ");
 	}
