@@ -132,7 +132,8 @@ public static partial class Scenes
 		if (ep != 4) spawner.EnvironmentScript = environment;
 		EnemyScript groundUnit = spawner.groundEnemyPrefabs[0];
 		foreach (string name in new[] { "1", "2", "4", "5", "3a", "3b", "3c", "3d" })
-			Engine.RegisterResource("EnvEpisode" + name, Environment("EnvEpisode" + name, groundUnit));
+			Engine.RegisterResource("EnvEpisode" + name, Environment("EnvEpisode" + name, groundUnit, name == "1" ? 5 : 2));
+		Scenery(ep, bullet);
 	}
 
 	static GameObject Path(string name, Transform parent, params float[] points)
@@ -239,12 +240,13 @@ public static partial class Scenes
 		return boss;
 	}
 
-	// A background patch: four layouts, each with its ground spawn points.
-	static GameObject Environment(string name, EnemyScript groundUnit)
+	// A background patch: four layouts or as many as it picks from, each with its ground spawn points.
+	static GameObject Environment(string name, EnemyScript groundUnit, int patches)
 	{
 		GameObject patch = Engine.Prefab(name);
 		EnvironmentItem item = patch.Add<EnvironmentItem>();
-		GameObject[] layouts = new GameObject[4];
+		item.envPatchesCount = patches;
+		GameObject[] layouts = new GameObject[Math.Max(4, patches)];
 		for (int i = 0; i < layouts.Length; i++)
 		{
 			layouts[i] = Make.Obj("Layout" + i, patch.transform).Inactive();
