@@ -57,6 +57,7 @@ public static partial class Scenes
 		for (int i = 0; i < 2; i++) Part(part, combiner.transform, 60 * i - 30);
 	}
 
+	// An enemy prefab's copy placed under a parent, as a prefab holds its parts.
 	static void Part(EnemyScript enemy, Transform parent, float x)
 	{
 		GameObject part = UnityEngine.Object.Instantiate(enemy.gameObject) as GameObject;
