@@ -75,20 +75,26 @@ public static partial class Scenes
 		for (int level = 6; level <= 10; level++) spawner.bosses[level - 1] = spawner.Boss;
 	}
 
-	// A tank boss prefab of another episode over BossSource's first point, moving along BossSource.
+	// A tank boss prefab of another episode over BossSource's first point.
 	static BossScript Tank(string name, Type script, PlayerBullet bullet)
 	{
 		GameObject boss = Engine.Prefab(name);
 		boss.transform.position = new Vector3(240, 640, 0);
+		return Tank(boss, script, name.ToLower(), bullet);
+	}
+
+	// A tank boss: its script, sprite, box and cannons, moving along BossSource.
+	static BossScript Tank(GameObject boss, Type script, string sprite, PlayerBullet bullet)
+	{
 		BossScript bossScript = (BossScript)boss.AddComponent(script);
-		boss.Add<tk2dSprite>().SetSprite(name.ToLower());
+		boss.Add<tk2dSprite>().SetSprite(sprite);
 		boss.Box(300, 160, true);
 		bossScript.blastAnimation = Blast(null);
-		Cannons(bossScript, bullet);
 		RandomMovement path = boss.Add<RandomMovement>();
 		path.source = GameObject.Find("BossSource");
 		path.loop = true;
 		path.time = 2;
+		Cannons(bossScript, bullet);
 		return bossScript;
 	}
 

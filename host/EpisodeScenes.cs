@@ -215,17 +215,8 @@ public static partial class Scenes
 	static GameObject Boss(int ep, PlayerBullet bullet, PlayerControlScript root)
 	{
 		GameObject boss = Make.Obj("Boss", null, 240, 640).Inactive();
-		Type script = Type.GetType("Boss" + (ep + 5) + "Script, Game");
-		BossScript bossScript = (BossScript)boss.AddComponent(script);
-		boss.Add<tk2dSprite>().SetSprite("boss" + ep);
-		boss.Box(300, 160, true);
+		BossScript bossScript = Tank(boss, Type.GetType("Boss" + (ep + 5) + "Script, Game"), "boss" + ep, bullet);
 		bossScript.Root = root;
-		bossScript.blastAnimation = Blast(null);
-		RandomMovement path = boss.Add<RandomMovement>();
-		path.source = GameObject.Find("BossSource");
-		path.loop = true;
-		path.time = 2;
-		Cannons(bossScript, bullet);
 		if (ep == 4) Boss9Parts(bossScript, bullet);
 		return boss;
 	}
