@@ -16,6 +16,7 @@ public class BossTests : GameTest
 		GameObject sound = Make.Obj("SoundManager").Tagged(Constant.TAG_SOUNDMANAGER);
 		sound.Add<SoundManagerScript>().sounds = Enumerable.Range(0, 13).Select(i => sound.Add<AudioSource>()).ToArray();
 		Object.DontDestroyOnLoad(sound);
+		Object.DontDestroyOnLoad(Make.Obj("Flurry", null, 0, 0, typeof(FlurryManager)).Tagged("Flurry"));
 		Application.LoadLevel("SceneEp5");
 		GameObject boss = null;
 		for (int i = 0; i < 90 * 30 && boss == null; i++)
