@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,10 +12,6 @@ public class BossTests : GameTest
 		Constant.CURRENT_EP = 5;
 		Constant.CURRENT_LVL = level;
 		Engine.SceneLoader = Scenes.Load;
-		GameObject sound = Make.Obj("SoundManager").Tagged(Constant.TAG_SOUNDMANAGER);
-		sound.Add<SoundManagerScript>().sounds = Enumerable.Range(0, 13).Select(i => sound.Add<AudioSource>()).ToArray();
-		Object.DontDestroyOnLoad(sound);
-		Object.DontDestroyOnLoad(Make.Obj("Flurry", null, 0, 0, typeof(FlurryManager)).Tagged("Flurry"));
 		Application.LoadLevel("SceneEp5");
 		GameObject boss = null;
 		for (int i = 0; i < 90 * 30 && boss == null; i++)

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +7,6 @@ public class SceneryTests : GameTest
 	// The episode scene as a player reaches it: the first scene, then the episode.
 	static EnemyContaierHandler Play(int ep, int level)
 	{
-		typeof(Scenes).GetField("started", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 		Constant.resumeGame();
 		Constant.CURRENT_EP = ep;
 		Constant.CURRENT_LVL = level;
