@@ -44,7 +44,7 @@ public static partial class Scenes
 		storeMain.coinsText = Make.Text("CoinsText", store.transform);
 		storeMain.cashText = Make.Text("CashText", store.transform);
 
-		GameObject inApp = Make.Obj("InAppView", root.transform, 0, 0, typeof(InAppScreenHandler)).Inactive();
+		GameObject inApp = Make.Obj("InAppView", root.transform, -960, 0, typeof(InAppScreenHandler)).Inactive();
 		inApp.GetComponent<InAppScreenHandler>().currentCurrency = Make.Text("CurrentCurrency", inApp.transform);
 		menu.InAppView = inApp;
 
