@@ -11,10 +11,10 @@ public static partial class Scenes
 		upsight.androidAppToken = "YOUR_UPSIGHT_APP_TOKEN";
 		upsight.androidAppSecret = "YOUR_UPSIGHT_APP_SECRET";
 		Object.DontDestroyOnLoad(Make.Obj("BGMusic", null, 0, 0, typeof(AudioSource)).Tagged("BGMusic"));
-		GameObject sound = Make.Obj("SoundManager", null, 0, 0, typeof(SoundManagerScript)).Tagged("SoundManager");
-		sound.GetComponent<SoundManagerScript>().sounds = new AudioSource[System.Enum.GetValues(typeof(Constant.Sounds)).Length];
-		for (int i = 0; i < sound.GetComponent<SoundManagerScript>().sounds.Length; i++) sound.GetComponent<SoundManagerScript>().sounds[i] = sound.Add<AudioSource>();
-		Object.DontDestroyOnLoad(sound);
+		SoundManagerScript sound = Make.Obj("SoundManager").Tagged("SoundManager").Add<SoundManagerScript>();
+		sound.sounds = new AudioSource[System.Enum.GetValues(typeof(Constant.Sounds)).Length];
+		for (int i = 0; i < sound.sounds.Length; i++) sound.sounds[i] = sound.gameObject.Add<AudioSource>();
+		Object.DontDestroyOnLoad(sound.gameObject);
 		Object.DontDestroyOnLoad(Make.Obj("Flurry", null, 0, 0, typeof(FlurryManager)).Tagged("Flurry"));
 		Make.Obj("SharedPrefHandler", null, 0, 0, typeof(SharedPrefHandler));
 	}

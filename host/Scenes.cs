@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 // The game's scenes, made as the engine would load them from its scene files.
