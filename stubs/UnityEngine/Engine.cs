@@ -276,7 +276,7 @@ namespace UnityEngine
 				return false;
 			}
 			r.wait = r.body.Current;
-			r.frame = frameCount + (endOfFrame ? 1 : 0);
+			r.frame = frameCount + (endOfFrame && r.wait is WaitForEndOfFrame ? 1 : 0);
 			if (r.wait is WaitForSeconds) r.resumeAt = Time.time + ((WaitForSeconds)r.wait).seconds;
 			return true;
 		}
