@@ -37,6 +37,7 @@ public class Boss9EnemyController : MonoBehaviour
 			yield return new WaitForSeconds(2);
             instance.transform.parent = null;
             instance.setAngleAndShoot(10, angleOfFire);
+            instance = null;
             yield return new WaitForSeconds(1);
         }
     }

@@ -45,8 +45,7 @@ public class CarrierSpawnerScript : MonoBehaviour {
 		carrierChild.transform.position = pos;
 		
 		
-		// A false flag plays the right-hand clip and a true flag plays the left-hand clip.
-		if(!spawnFromRight){
+		if(spawnFromRight){
 			newEnemy.animation.Play(animNamefromRightSpawn);
 			newEnemy.animation[animNamefromRightSpawn].speed = ANIM_SPEED;
 		}

@@ -12,10 +12,15 @@ public class CloudHandler : MonoBehaviour {
 	public float cloudVisibiltyChance = 100f;
 	public int rotationMagnitude = 360;
 	Vector3 startingPostion;
+	Vector3[] childPostions;
 
 	// Use this for initialization
 	void Start () {
 		startingPostion = transform.position;
+		childPostions = new Vector3[transform.childCount];
+		for(int i = 0; i < transform.childCount; i++) {
+			childPostions[i] = transform.GetChild(i).localPosition;
+		}
 		resetClouds();
 		StartCoroutine(stopWaitMove(startDelay));
 	}
@@ -47,6 +52,7 @@ public class CloudHandler : MonoBehaviour {
 			var child = transform.GetChild(i);
 			if(Random.Range(0,100) < cloudVisibiltyChance) {
 				child.gameObject.SetActive(true);
+				child.localPosition = childPostions[i];
 				child.localRotation = Quaternion.Euler(0,0,Random.Range(-rotationMagnitude,rotationMagnitude));
 				child.Translate(Random.Range(-postionOffsetMagnitude,postionOffsetMagnitude), 0 , 0);
 			}else {

@@ -61,7 +61,7 @@ public class EnemyContaierHandler : MonoBehaviour {
 		 // are empty.
 		 string[] temp = content.Split("\n"[0]);
 		for(int i=0;i<temp.Length;i++){
-			string[] temp2 = temp[i].Split("\t"[0]);
+			string[] temp2 = temp[i].TrimEnd("\r"[0]).Split("\t"[0]);
 			for(int j=0;j<temp2.Length;j++){
 				if(temp2[j] == string.Empty)
 					continue;
@@ -80,8 +80,8 @@ public class EnemyContaierHandler : MonoBehaviour {
 			}
 			// Set before spawning starts so the wait below cannot pass before the first non-bonus
 			// enemy clears it in spawnEnemy. A wave made only of bonus enemies leaves it true, and
-			// the loop then waits until something else clears it.
-			pauseSpawning=true;
+			// the loop then waits until something else clears it; an empty line leaves it false.
+			pauseSpawning=airEnemies.Count>0 || groundEnemies.Count>0 || seaEnemies.Count>0;
 			StartCoroutine(startSpawining());
 			// forcePause holds the wave loop from outside even after the queues have drained.
 			while(airEnemies.Count>0 || groundEnemies.Count>0 || seaEnemies.Count>0 ||pauseSpawning || forcePause) {
@@ -118,7 +118,7 @@ public class EnemyContaierHandler : MonoBehaviour {
 			}else if(instanceObj.name.Equals("Boss3")){
 				Boss3RandomMovement rm = Boss.GetComponent<Boss3RandomMovement>();
 				rm.source = GameObject.Find("BossSource");
-				Destroy(Boss.transform.FindChild("ripple"));
+				Destroy(Boss.transform.FindChild("ripple").gameObject);
 			}
 			
 		}
@@ -540,12 +540,14 @@ public class EnemyContaierHandler : MonoBehaviour {
 				temp.x+=enemy.positionOffset;
 				instanceObj.transform.parent =tempParent.transform;
 				tempParent.transform.position = temp;
+				instanceObj.transform.localPosition = Vector3.zero;
 			}else{
 				GameObject tempParent = new GameObject();
 				Vector3 temp = transform.position;
 				temp.y+=enemy.positionOffset;
 				instanceObj.transform.parent =tempParent.transform;
 				tempParent.transform.position = temp;
+				instanceObj.transform.localPosition = Vector3.zero;
 			}
 				
 		}

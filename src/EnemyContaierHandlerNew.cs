@@ -73,7 +73,7 @@ public class EnemyContaierHandlerNew : MonoBehaviour {
 	    string[] temp = content.Split('\n');
 		for(int i=0;i<temp.Length ;i++)
 		{
-			string[] temp2 = temp[i].Split('\t');
+			string[] temp2 = temp[i].TrimEnd('\r').Split('\t');
 			for(int j =0;j<temp2.Length;j++)
 			{
 				if(temp2[j] == string.Empty)
@@ -94,8 +94,8 @@ public class EnemyContaierHandlerNew : MonoBehaviour {
 			}
 			// Set before spawning begins, so the wait below holds until a non-Bonus enemy has
 			// actually spawned; a wave of only Bonus enemies keeps this true and stalls the file
-			// here.
-			pauseSpawning = true;
+			// here. An empty line queues nothing and leaves it false.
+			pauseSpawning = airEnemies.Count > 0 || groundEnemies.Count > 0 || seaEnemies.Count > 0;
 			StartCoroutine(startSpawining());
 			// The next line is read only when all three queues are empty and neither pause flag is
 			// set.
@@ -140,7 +140,7 @@ public class EnemyContaierHandlerNew : MonoBehaviour {
 			{
 				Boss3RandomMovement rm = Boss.GetComponent<Boss3RandomMovement>();
 				rm.source = GameObject.Find("BossSource");
-				Destroy(Boss.transform.FindChild("ripple"));
+				Destroy(Boss.transform.FindChild("ripple").gameObject);
 			}
 		}
 
@@ -706,6 +706,7 @@ public class EnemyContaierHandlerNew : MonoBehaviour {
 						instace.transform.parent = pos.transform;
 						
 						pos.transform.position = position;
+						instace.transform.localPosition = Vector3.zero;
 					}
 					else
 					{
@@ -716,6 +717,7 @@ public class EnemyContaierHandlerNew : MonoBehaviour {
 						instace.transform.parent = pos.transform;
 						
 						pos.transform.position = position;
+						instace.transform.localPosition = Vector3.zero;
 					}
 					
 			}

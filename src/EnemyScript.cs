@@ -32,8 +32,8 @@ public class EnemyScript : MonoBehaviour {
 	
 	public bool shouldDestroyWhenOutOfBounds=true;
 
-	// Use this for initialization
-	void Start () {
+	// Runs on each spawn, as pooled enemies come back through SetActive(true).
+	void OnEnable () {
 		
 		// Health grows with level: the base value plus a per-level amount, plus tankHealth for
 		// tanks.
@@ -97,6 +97,7 @@ public class EnemyScript : MonoBehaviour {
 				deathAnimation.gameObject.SetActive(false);
 				gameObject.SetActive(true);
 				gameObject.collider.enabled=true;
+				CurrentHealth=BaseHealth+Constant.getHealth(Constant.CURRENT_LVL)+(isTank?tankHealth:0);
 				gameObject.GetComponent<tk2dSprite>().color = new Color(gameObject.GetComponent<tk2dSprite>().color.r,
 				gameObject.GetComponent<tk2dSprite>().color.g,gameObject.GetComponent<tk2dSprite>().color.b,1f); 
 			}

@@ -166,7 +166,7 @@ public class EnvironmentControllerScript : MonoBehaviour {
 		string tag = unitType == Constant.Theater.LAND ? Constant.TAG_GROUND : Constant.TAG_SEA;
 		Queue<EnemyDefinition> Enemies = unitType == Constant.Theater.LAND ? EnemySpawner.groundEnemies : EnemySpawner.seaEnemies;
 		
-		for(int i = 0 ; i < Enemies.Count ; i++)
+		for(int i = 0, count = Enemies.Count ; i < count ; i++)
 		{
 			var enemyDef = Enemies.Dequeue();
 			GameObject spawnPoint = null;
@@ -221,7 +221,7 @@ public class EnvironmentControllerScript : MonoBehaviour {
 					return;
 				}
 				
-				GameObject e = ObjectPool.Spawn<EnemyScript>( Random.Range(0,10) > 5 ? Carrier1Prefab : Carrier1Prefab ).gameObject;
+				GameObject e = ObjectPool.Spawn<EnemyScript>( Random.Range(0,10) > 5 ? Carrier1Prefab : Carrier2Prefab ).gameObject;
 				// Collider, renderer and death animation are set again here because the instance
 				// may be a reused one.
 				e.collider.enabled = true;

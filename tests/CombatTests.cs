@@ -144,6 +144,39 @@ public static class CombatTests
 		{
 			return boss.transform.Find(part).position;
 		}
+
+		// The level's table through a spawner of the given type until it brings in episode 1's boss:
+		// the path each spawn is given (C TopToDown, L TopToDownLeft, R TopToDownRight, D DiagonalLeft).
+		protected string Waves(System.Type handler, out BossScript boss)
+		{
+			MonoBehaviour spawner = null;
+			BossScript built = null;
+			Engine.Build(() =>
+			{
+				GameObject sources = Make.Obj("AnimationSources");
+				spawner = Make.Obj("EnemySpawner", null, 240, 850, handler).GetComponent<MonoBehaviour>()
+					.Set("animationSpeed", 3f).Set("animationSources", sources).Set("airEnemyPrefabs", new List<EnemyScript> { EnemyPrefab() })
+					.Set("groundEnemyPrefabs", new List<EnemyScript>()).Set("seaEnemyPrefabs", new List<EnemyScript>());
+				foreach (var path in new[] { ("TopToDown", 240), ("TopToDownLeft", 120), ("TopToDownRight", 360), ("DiagonalLeft", 0) })
+				{
+					GameObject source = Make.Obj(path.Item1, sources.transform);
+					Make.Obj("Point0", source.transform, path.Item2, 900);
+					Make.Obj("Point1", source.transform, path.Item2, -100);
+				}
+				built = Boss(null);
+				spawner.Set("Boss", built.gameObject);
+			});
+			string spawned = "";
+			HashSet<RandomMovement> seen = new HashSet<RandomMovement>();
+			for (int frame = 0; frame < 1200 && !built.gameObject.activeSelf; frame++)
+			{
+				Engine.Frame();
+				foreach (RandomMovement move in spawner.GetComponentsInChildren<RandomMovement>())
+					if (seen.Add(move)) spawned += move.source.name == "TopToDown" ? "C" : move.source.name == "DiagonalLeft" ? "D" : move.source.name.Substring(9, 1);
+			}
+			boss = built;
+			return spawned;
+		}
 	}
 
 	public class Jobs : Scene
@@ -253,34 +286,8 @@ public static class CombatTests
 		[Fact]
 		public void E1L1PlaysItsWavesInOrderThenTheBoss()
 		{
-			EnemyContaierHandler spawner = null;
-			BossScript boss = null;
-			Engine.Build(() =>
-			{
-				spawner = Make.Obj("EnemySpawner", null, 240, 850, typeof(EnemyContaierHandler)).GetComponent<EnemyContaierHandler>();
-				spawner.animationSpeed = 3;
-				spawner.airEnemyPrefabs = new List<EnemyScript> { EnemyPrefab() };
-				spawner.groundEnemyPrefabs = new List<EnemyScript>();
-				spawner.seaEnemyPrefabs = new List<EnemyScript>();
-				spawner.animationSources = Make.Obj("AnimationSources");
-				foreach (var path in new[] { ("TopToDown", 240), ("TopToDownLeft", 120), ("TopToDownRight", 360) })
-				{
-					GameObject source = Make.Obj(path.Item1, spawner.animationSources.transform);
-					Make.Obj("Point0", source.transform, path.Item2, 900);
-					Make.Obj("Point1", source.transform, path.Item2, -100);
-				}
-				boss = Boss(null);
-				spawner.Boss = boss.gameObject;
-			});
-			List<string> spawned = new List<string>();
-			HashSet<RandomMovement> seen = new HashSet<RandomMovement>();
-			for (int frame = 0; frame < 1200 && !boss.gameObject.activeSelf; frame++)
-			{
-				Engine.Frame();
-				foreach (RandomMovement move in spawner.GetComponentsInChildren<RandomMovement>())
-					if (seen.Add(move)) spawned.Add(move.source.name == "TopToDown" ? "C" : move.source.name.Substring(9, 1));
-			}
-			Assert.Equal("CCLLRRCCCLLLRRR", string.Concat(spawned));
+			BossScript boss;
+			Assert.Equal("CCLLRRCCCLLLRRR", Waves(typeof(EnemyContaierHandler), out boss));
 			Assert.True(boss.gameObject.activeSelf);
 			Assert.False(boss.transform.Find("MidLeft").gameObject.activeSelf);
 			Assert.Empty(Engine.Exceptions);
@@ -289,6 +296,38 @@ public static class CombatTests
 
 	public class Rules : Scene
 	{
+		// A table saved with Windows line ends and a final line end: each cell keeps its movement, the empty line holds nothing up.
+		[Theory]
+		[InlineData(typeof(EnemyContaierHandler))]
+		[InlineData(typeof(EnemyContaierHandlerNew))]
+		public void ATableWithWindowsLineEndsPlaysItsMovesThenTheBoss(System.Type handler)
+		{
+			string table = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources", "E1L11.txt");
+			System.IO.File.WriteAllText(table, "1:(1C->V)\r\n\r\n1:(1L->D)\r\n");
+			Constant.CURRENT_LVL = 11;
+			try
+			{
+				BossScript boss;
+				Assert.Equal("CD", Waves(handler, out boss));
+				Assert.True(boss.gameObject.activeSelf);
+			}
+			finally { System.IO.File.Delete(table); }
+		}
+
+		[Fact]
+		public void APooledEnemyShotDownComesBackWholeAndItsNextKillCounts()
+		{
+			EnemyScript prefab = EnemyPrefab();
+			ObjectPool.CreatePool(prefab);
+			EnemyScript enemy = ObjectPool.Spawn(prefab, new Vector3(240, 500, 0));
+			Shot(true, 1000, enemy.transform.position);
+			Engine.Run(1);
+			Assert.Same(enemy, ObjectPool.Spawn(prefab, new Vector3(240, 500, 0)));
+			Shot(true, 1000, enemy.transform.position);
+			Engine.Frame();
+			Assert.Equal(2, Constant.EnemyDeathCount);
+		}
+
 		[Fact]
 		public void OnlyTheKillingHitCountsAndADyingEnemyTakesNoMoreShots()
 		{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -109,5 +110,52 @@ public class EnemyTests : GameTest
 		PlayerBullet shell = Shots("Shell(Clone)").Single();
 		Assert.Equal(10, shell.DAMAGE);
 		Assert.True(shell.SpeedX > 0);
+	}
+
+	// A patch layout with a point for each queued ground enemy places them all.
+	[Fact]
+	public void APatchLayoutPlacesEveryQueuedGroundEnemy()
+	{
+		EnemyContaierHandler spawner = Battle(3);
+		spawner.groundEnemies = new Queue<EnemyDefinition>();
+		foreach (int code in new[] { 1, 7 })
+			spawner.groundEnemies.Enqueue(new EnemyDefinition { PrefabId = code, type = Constant.EnemyType.Simple, location = Constant.EnemyLocation.GROUND, moveType = Constant.EnemyMovePattern.NoMovement });
+		List<GameObject> points = new List<GameObject> { Make.Obj("gun"), Make.Obj("ground") };
+		Make.Find("EnvironmentController").GetComponent<EnvironmentControllerScript>().SpawnGroundUnits(Constant.Theater.LAND, points);
+		Assert.Empty(spawner.groundEnemies);
+		Assert.All(points, p => Assert.Equal(1, p.transform.childCount));
+	}
+
+	// A cell's side offset sets the enemy that far from the spawner, in both spawners.
+	[Fact]
+	public void ASideOffsetSetsTheEnemyBesideTheSpawner()
+	{
+		EnemyContaierHandler spawner = Battle(1);
+		EnemyContaierHandlerNew other = Make.Obj("EnemySpawnerNew", null, 240, 850, typeof(EnemyContaierHandlerNew)).GetComponent<EnemyContaierHandlerNew>();
+		other.airEnemyPrefabs = spawner.airEnemyPrefabs;
+		EnemyDefinition cell = new EnemyDefinition { PrefabId = 1, type = Constant.EnemyType.Simple, location = Constant.EnemyLocation.AIR, moveType = Constant.EnemyMovePattern.NoMovement, positionOffset = 100 };
+		Assert.Equal(new Vector3(240, 950, 0), spawner.spawnEnemy(cell).transform.position);
+		Assert.Equal(new Vector3(240, 950, 0), other.spawnEnemy(cell).transform.position);
+	}
+
+	// A carrier lets its enemies out on the clip of its side.
+	[Theory]
+	[InlineData(true, "CarrierAnimRight")]
+	[InlineData(false, "CarrierAnim")]
+	public void ACarrierLetsItsEnemiesOutOnTheClipOfItsSide(bool right, string clip)
+	{
+		GameObject prefab = Engine.Prefab("CarrierEnemy");
+		prefab.Box(60, 60);
+		prefab.Add<Renderer>();
+		prefab.Anim(Make.Clip("CarrierAnim", 2), Make.Clip("CarrierAnimRight", 2));
+		EnemyScript enemy = prefab.Add<EnemyScript>();
+		enemy.deathAnimation = Make.Obj("Blast", prefab.transform, 0, 0, typeof(tk2dSprite), typeof(tk2dSpriteAnimator)).GetComponent<tk2dSpriteAnimator>();
+		CarrierSpawnerScript carrier = Make.Obj("Carrier", null, 240, 600, typeof(CarrierSpawnerScript)).GetComponent<CarrierSpawnerScript>();
+		carrier.airEnemyPrefabs = enemy;
+		carrier.ANIM_SPEED = 2;
+		carrier.setsSawnFromRight(right);
+		Engine.Run(6.1f);
+		Assert.Equal(2, Make.Find("CarrierEnemy(Clone)").animation[clip].speed);
+		Assert.Empty(Engine.Exceptions);
 	}
 }
