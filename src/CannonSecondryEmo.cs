@@ -28,13 +28,15 @@ public class CannonSecondryEmo : MonoBehaviour
 		mBulletPattern = Emo.MetaInfo.pattern;
 		
 		isTriggerOn = true;
-		// The first volley comes one second after the trigger.
+		// The first volley comes one second after the trigger, in place of any volley still due.
+		CancelInvoke("Fire");
 		Invoke("Fire",1);
 	}
 	
 	public void triggerOn()
 	{
 		isTriggerOn = true;
+		CancelInvoke("Fire");
 		Invoke("Fire",1);
 	}
 	

@@ -16,8 +16,9 @@ public class EnemyRotateFollow : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        target = GameObject.FindGameObjectWithTag("Player").gameObject;
-        lastAngle = Constant.getAngle(target.transform.position, this.transform.position);
+        target = GameObject.FindGameObjectWithTag("Player");
+        if (target != null)
+            lastAngle = Constant.getAngle(target.transform.position, this.transform.position);
 
         StartCoroutine("startSetState");
     }

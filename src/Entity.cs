@@ -100,7 +100,7 @@ public class Entity : MonoBehaviour {
 	public int SpriteId 
 	{
 		get { return this.spriteId; }
-		set { this.gameObject.GetComponent<tk2dSprite>().spriteId = value; }
+		set { this.spriteId = value; this.gameObject.GetComponent<tk2dSprite>().spriteId = value; }
     }
 	
 	public string SpriteName 

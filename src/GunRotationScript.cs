@@ -19,11 +19,11 @@ public class GunRotationScript : MonoBehaviour {
 			{
 				// The first object tagged enemy or Player found at start is the target for good;
 				// it is never looked up again.
-				target = GameObject.FindGameObjectWithTag("enemy").gameObject;
+				target = GameObject.FindGameObjectWithTag("enemy");
 			}
 			else
 			{
-				target =  GameObject.FindGameObjectWithTag("Player").gameObject;
+				target =  GameObject.FindGameObjectWithTag("Player");
 			}
 			
 		}

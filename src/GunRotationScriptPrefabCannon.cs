@@ -16,9 +16,9 @@ public class GunRotationScriptPrefabCannon : MonoBehaviour {
         if (canon.mBulletPattern == Constant.Bullet_Pattern.FOLLOW)
         {
             if (canon.isFiredByPlayer)
-                target = GameObject.FindGameObjectWithTag("enemy").gameObject;
+                target = GameObject.FindGameObjectWithTag("enemy");
             else
-                target = GameObject.FindGameObjectWithTag("Player").gameObject;
+                target = GameObject.FindGameObjectWithTag("Player");
         }
 		if (target != null)
 			lastAngle = Constant.getAngle(target.transform.position,transform.position);

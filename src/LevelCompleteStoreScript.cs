@@ -30,9 +30,9 @@ public class LevelCompleteStoreScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		weaponToShow();
-		// If nothing better was found and even the first weapon's cost is out of reach, the offer
-		// hides itself.
-		if(weaponIndex == 1 && PreferenceManager.GetCash() < Convert.ToInt32(WeaponsDetail[0,1]) )
+		// If nothing better was found and the first weapon is owned or even its cost is out of reach,
+		// the offer hides itself.
+		if(weaponIndex == 1 && (PreferenceManager.GetCash() < Convert.ToInt32(WeaponsDetail[0,1]) || PreferenceManager.GetWeaponBought(Constant.SecondaryWeapon.RocketI.ToString()) > 0) )
 		{
 			this.gameObject.SetActive(false);
 		}

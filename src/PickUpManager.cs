@@ -7,6 +7,7 @@ public class PickUpManager : MonoBehaviour {
     public Vector3 positionTopLeft;
     public Vector3 positionTopMiddle;
     int count;
+    GameObject bonusText;
 
 
 	// Use this for initialization
@@ -24,11 +25,13 @@ public class PickUpManager : MonoBehaviour {
         PickUpScript pickUp = (PickUpScript)Instantiate(mPickUpPrefab, transform.position, Quaternion.identity);
         if(Constant.IS_TUTORIAL_ACTIVE)
         {
-            // If no object has the BonusText tag, FindGameObjectWithTag returns null and this line
-            // throws.
-            GameObject.FindGameObjectWithTag("BonusText").SetActive(true);
-            GameObject.FindGameObjectWithTag("BonusText").transform.localPosition = pickUp.transform.localPosition;
-            GameObject.FindGameObjectWithTag("BonusText").transform.parent = pickUp.transform;
+            // The text is kept once found, as the tag lookup misses it once the pickup it rides is
+            // taken. With no active BonusText at the first pickup, the lookup gives null and this throws.
+            if(bonusText == null)
+                bonusText = GameObject.FindGameObjectWithTag("BonusText");
+            bonusText.SetActive(true);
+            bonusText.transform.localPosition = pickUp.transform.localPosition;
+            bonusText.transform.parent = pickUp.transform;
         }
         switch ((Constant.PICK_UP)rangeLimit)
         {

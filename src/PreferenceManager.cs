@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Reads and writes player progress as integer strings through SharedPrefHandler, which keeps a
@@ -397,9 +398,10 @@ public class PreferenceManager
 		for(int episode=1; episode<= 5; episode++)
 		{
 			for(int level = 1; level<= 10; level++) {
-				// Level stars are taken from the target copy even if lower than self.
+				// Level stars keep the higher of the two copies.
 				SetIntInPrefs(SharedPreference.EPISODE + episode + "_" + SharedPreference.LEVEL + level,
-				              GetIntFromPrefs( SharedPreference.EPISODE + episode + "_" + SharedPreference.LEVEL + level, 0, false ));
+				              Mathf.Max(GetIntFromPrefs( SharedPreference.EPISODE + episode + "_" + SharedPreference.LEVEL + level, 0, false ),
+				                        GetIntFromPrefs( SharedPreference.EPISODE + episode + "_" + SharedPreference.LEVEL + level, 0, true )));
 			}
 		}
 		
@@ -520,7 +522,7 @@ public class PreferenceManager
 
 	public static void setLastLoginDate()
 	{
-		SharedPrefHandler.SetValue(SharedPreference.TIMESTAMP_TAG, DateTime.Now.ToString());
+		SharedPrefHandler.SetValue(SharedPreference.TIMESTAMP_TAG, DateTime.Now.ToString("o", CultureInfo.InvariantCulture));
 	}
 	/// <summary>
 	/// Pref value is picked directly from the shared pref 
@@ -533,8 +535,11 @@ public class PreferenceManager
 		// An empty value means no login was ever saved and gives DateTime.MinValue.
 		if(lastLoginDateString == string.Empty)
 			return DateTime.MinValue;
-		// The date is parsed with the current culture, as it was written, so a culture change
-		// between save and load can make this throw.
+		// Saved in the round-trip format since the culture can change between save and load; a
+		// date an earlier version saved in the current culture is parsed as it was written.
+		DateTime lastLoginDate;
+		if(DateTime.TryParseExact(lastLoginDateString, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out lastLoginDate))
+			return lastLoginDate;
 		return DateTime.Parse(lastLoginDateString);
 	}
 }

@@ -50,7 +50,7 @@ public class TimeTriggerController : MonoBehaviour {
             if (!cannon.isTriggerOn)
                 cannon.triggerOn();
         
-        } while (loop);
+        } while (loop && triggerTime.Length > 0);
     }
 
     void OnDisable()

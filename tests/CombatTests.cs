@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -332,6 +333,23 @@ public static class CombatTests
 			hud.onBombPressed();
 			Engine.Run(1);
 			Assert.True(Recycled(enemy));
+		}
+
+		// Looping with no times, the trigger leaves its cannon on and lets the frames go on.
+		[Fact]
+		public void LoopingTriggerWithNoTimesLeavesTheCannonOn()
+		{
+			Cannon gun = null;
+			Engine.Build(() =>
+			{
+				gun = Make.Obj("Cannon", null, 240, 400, typeof(Cannon)).GetComponent<Cannon>();
+				gun.bulletPrefab = bulletPrefab;
+				TimeTriggerController trigger = gun.gameObject.Add<TimeTriggerController>();
+				trigger.triggerTime = new float[0];
+				trigger.loop = true;
+			});
+			Assert.True(Task.Run(() => Engine.Run(1)).Wait(5000));
+			Assert.True(gun.isTriggerOn);
 		}
 
 		[Fact]

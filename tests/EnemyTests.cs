@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -109,5 +110,36 @@ public class EnemyTests : GameTest
 		PlayerBullet shell = Shots("Shell(Clone)").Single();
 		Assert.Equal(10, shell.DAMAGE);
 		Assert.True(shell.SpeedX > 0);
+	}
+
+	// Guns that turn to the player start without one: he is gone while they come in.
+	[Fact]
+	public void FollowingGunsStartWithNoPlayer()
+	{
+		EnemyContaierHandler spawner = Battle(3);
+		Make.Find("Player").SetActive(false);
+		Spawn(spawner, 3, Constant.EnemyType.Simple);
+		Spawn(spawner, 1, Constant.EnemyType.Simple, true);
+		Spawn(spawner, 7, Constant.EnemyType.Spawner, true);
+		Engine.Run(0.5f);
+		Type[] guns = { typeof(GunRotationScript), typeof(GunRotationScriptPrefabCannon), typeof(EnemyRotateFollow) };
+		Assert.DoesNotContain(Engine.Exceptions, e => guns.Contains(e.TargetSite.DeclaringType));
+	}
+
+	// The tutorial's bonus text rides each pickup, also once the player has taken the one it rode.
+	[Fact]
+	public void TutorialBonusTextRidesTheNextPickUp()
+	{
+		Engine.Build(() => typeof(Scenes).GetMethod("Battle", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { 0 }));
+		Make.Find("Player").transform.position = new Vector3(440, 150, 0);
+		Engine.Frame();
+		Make.Find("PickUpManager").GetComponent<PickUpManager>().showPickUp();
+		// Taken, as Apache takes a pickup.
+		GameObject first = Make.Find("BonusText").transform.parent.gameObject;
+		first.SetActive(false);
+		Engine.Run(5.1f);
+		Constant.IS_TUTORIAL_ACTIVE = false;
+		Assert.Empty(Engine.Exceptions);
+		Assert.True(Make.Find("BonusText").activeInHierarchy);
 	}
 }

@@ -70,6 +70,22 @@ public class JoinTests : GameTest
 		Assert.Equal(new[] { "IntroScene", "IntermediateScene" }, loaded);
 	}
 
+	// The player with the secondary cannon that fires the selected weapon.
+	static CannonSecondryEmo SecondaryCannon()
+	{
+		GameObject player = Make.Obj("Player", null, 240, 150, typeof(PlayerEntity));
+		CannonSecondryEmo emo = Make.Obj("SecondaryCannon", player.transform, 0, 0, typeof(CannonSecondryEmo)).GetComponent<CannonSecondryEmo>();
+		emo.leftCannon = Make.Obj("LeftCannon", emo.transform, -25, 0);
+		emo.RightCannon = Make.Obj("RightCannon", emo.transform, 25, 0);
+		BulletFactory factory = Make.Obj("BulletFactory", null, 0, 0, typeof(BulletFactory)).Tagged(Constant.TAGS.BULLET_FACTORY).GetComponent<BulletFactory>();
+		factory.secondryEmo = Engine.Prefab("SecondryEmo").Add<SecondryEmo>();
+		factory.secondryEmo.gameObject.Add<tk2dSprite>();
+		factory.secondryEmo.gameObject.Anim();
+		factory.secondryEmo.gameObject.Box(12, 24, true);
+		factory.mAnimationsList = Enumerable.Range(0, 5).Select(i => Make.Clip("Emo" + i, 0.5f)).ToArray();
+		return emo;
+	}
+
 	[Fact]
 	public void SelectedWeaponShotsKillAnEnemy()
 	{
@@ -77,16 +93,7 @@ public class JoinTests : GameTest
 		EnemyScript enemy = null;
 		Engine.Build(() =>
 		{
-			GameObject player = Make.Obj("Player", null, 240, 150, typeof(PlayerEntity));
-			CannonSecondryEmo emo = Make.Obj("SecondaryCannon", player.transform, 0, 0, typeof(CannonSecondryEmo)).GetComponent<CannonSecondryEmo>();
-			emo.leftCannon = Make.Obj("LeftCannon", emo.transform, -25, 0);
-			emo.RightCannon = Make.Obj("RightCannon", emo.transform, 25, 0);
-			BulletFactory factory = Make.Obj("BulletFactory", null, 0, 0, typeof(BulletFactory)).Tagged(Constant.TAGS.BULLET_FACTORY).GetComponent<BulletFactory>();
-			factory.secondryEmo = Engine.Prefab("SecondryEmo").Add<SecondryEmo>();
-			factory.secondryEmo.gameObject.Add<tk2dSprite>();
-			factory.secondryEmo.gameObject.Anim();
-			factory.secondryEmo.gameObject.Box(12, 24, true);
-			factory.mAnimationsList = Enumerable.Range(0, 5).Select(i => Make.Clip("Emo" + i, 0.5f)).ToArray();
+			SecondaryCannon();
 			// 20 + 24.6 health: two shots of the data's damage 10 a volley would take three volleys.
 			enemy = Make.Obj("Enemy", null, 240, 150, typeof(EnemyScript)).GetComponent<EnemyScript>();
 			enemy.BaseHealth = 20;
@@ -96,6 +103,20 @@ public class JoinTests : GameTest
 		Assert.Empty(Engine.Exceptions);
 		Assert.Equal(1, Constant.EnemyDeathCount);
 		Assert.True(enemy == null);
+	}
+
+	// Triggered again while on, the secondary cannon keeps to one volley each 0.1 s from 1 s on.
+	[Fact]
+	public void SecondaryCannonTriggeredAgainKeepsItsRate()
+	{
+		PreferenceManager.SetSelectedWeapon((int)Constant.SecondaryWeapon.RocketII);
+		CannonSecondryEmo emo = null;
+		Engine.Build(() => emo = SecondaryCannon());
+		Engine.Frame();
+		emo.triggerOn();
+		Engine.Run(1.95f);
+		// Volleys from 1 s to 1.95 s: at most ten, fewer as the 0.1 s fall on the frames.
+		Assert.InRange(emo.leftCannon.transform.childCount, 8, 10);
 	}
 
 	[Fact]

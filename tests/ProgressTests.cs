@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -115,6 +116,21 @@ public class ProgressTests : GameTest
 		Assert.Equal(1, PreferenceManager.GetWeaponBought("RocketI"));
 		Assert.Equal(5, PreferenceManager.GetUpgradeBought("Health"));
 		Assert.Equal(3, PreferenceManager.GetLevelCompleteStatus(1, 2));
+	}
+
+	// A date saved under one language reads the same under another.
+	[Fact]
+	public void LoginDateOutlivesALanguageChange()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+			PreferenceManager.setLastLoginDate();
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			Assert.Equal(DateTime.Today, PreferenceManager.getLastLoginDate().Date);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
@@ -244,6 +260,17 @@ public class ProgressTests : GameTest
 		Assert.Equal(1, PreferenceManager.GetWeaponBought("Bomb") + PreferenceManager.GetWeaponBought("Shield"));
 		Assert.Equal(500, PreferenceManager.GetCoins());
 		Assert.Equal(500, PreferenceManager.GetCash());
+	}
+
+	// Owning the first weapon and affording nothing better, the player is offered nothing.
+	[Fact]
+	public void LevelCompleteOffersNoWeaponAlreadyOwned()
+	{
+		PreferenceManager.addCash(500);
+		PreferenceManager.SetWeaponBought("RocketI", 1);
+		LevelCompleteScript complete = Complete(1, 1, 3, 1000, 250);
+		Engine.Frame();
+		Assert.False(complete.transform.Find("LevelCompleteStore").gameObject.activeSelf);
 	}
 
 	[Fact]
