@@ -28,6 +28,7 @@ public class Bomb : MonoBehaviour
 	public void triggerOff()
 	{
 		isTriggerOn = false;
+		CancelInvoke("Fire");
 	}
 	
     void Fire()

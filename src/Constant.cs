@@ -344,12 +344,14 @@ public static class Constant
 		if (isMusicEnabled)
 		{
 			isMusicEnabled = false;
-			music.audio.Pause();
+			if (music != null)
+				music.audio.Pause();
 		}
 		else
 		{
 			isMusicEnabled = true;
-			music.audio.Play();
+			if (music != null)
+				music.audio.Play();
 		}
 	}
 

@@ -18,7 +18,7 @@ public class EnemyRotateFollow : MonoBehaviour
     {
         target = GameObject.FindGameObjectWithTag("Player");
         if (target != null)
-            lastAngle = Constant.getAngle(target.transform.position, this.transform.position);
+            lastAngle = Mathf.Rad2Deg * Constant.getAngle(target.transform.position, this.transform.position);
 
         StartCoroutine("startSetState");
     }

@@ -28,7 +28,7 @@ public class GunRotationScript : MonoBehaviour {
 			
 		}
 		if(target != null)
-			lastAngle = Constant.getAngle(target.transform.position,transform.position);
+			lastAngle = Mathf.Rad2Deg * Constant.getAngle(target.transform.position,transform.position);
 	}
 	
 	// Update is called once per frame

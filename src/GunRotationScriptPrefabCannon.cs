@@ -21,7 +21,7 @@ public class GunRotationScriptPrefabCannon : MonoBehaviour {
                 target = GameObject.FindGameObjectWithTag("Player");
         }
 		if (target != null)
-			lastAngle = Constant.getAngle(target.transform.position,transform.position);
+			lastAngle = (180 / Mathf.PI) * Constant.getAngle(target.transform.position,transform.position);
 		StartCoroutine(setup ());
 
 

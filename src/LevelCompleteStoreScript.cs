@@ -102,7 +102,7 @@ public class LevelCompleteStoreScript : MonoBehaviour {
 		
 		// Starts at 1, so enum value 0 is never offered. Lightning, Shield and TripleFire are
 		// never offered here.
-		for(int i = 1;i < TOTAL_WEAPONS;i++)
+		for(int i = 1;i <= TOTAL_WEAPONS;i++)
 		{
 			if(i != (int)Constant.SecondaryWeapon.Lightning)
 			{

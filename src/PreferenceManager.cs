@@ -286,8 +286,6 @@ public class PreferenceManager
 		              PlayerPrefs.GetInt(SharedPreference.DAY_COUNT, 0));
 		SharedPrefHandler.SetValue(SharedPreference.TIMESTAMP_TAG,
 		                           PlayerPrefs.GetString(SharedPreference.TIMESTAMP_TAG, string.Empty));
-		// Tutorial is copied here but setTutorialPlayed and tutorialIntFun still use PlayerPrefs
-		// directly.
 		SetIntInPrefs("Tutorial", PlayerPrefs.GetInt("Tutorial", 0));
 	}
 
@@ -458,7 +456,7 @@ public class PreferenceManager
 		              GetIntFromPrefs(SharedPreference.HasLikedFB, 0, false));
 		SetIntInPrefs(SharedPreference.LevelCompleteScreenCounter,
 		              GetIntFromPrefs(SharedPreference.LevelCompleteScreenCounter, 1, false));
-		SetIntInPrefs("Tutorial", GetIntFromPrefs("Tutorial", 0, false));
+		SetIntInPrefs("Tutorial", Mathf.Max(GetIntFromPrefs("Tutorial", 0, false), GetIntFromPrefs("Tutorial", 0, true)));
 	
 	}
 
@@ -491,6 +489,7 @@ public class PreferenceManager
 	public static void setTutorialPlayed()
 	{
 		PlayerPrefs.SetInt("Tutorial", 1);
+		SetIntInPrefs("Tutorial", 1);
 	}
 	public static bool getHasTutorialPlayed()
 	{
@@ -498,7 +497,7 @@ public class PreferenceManager
 	}
 	public static int tutorialIntFun()
 	{
-		return PlayerPrefs.GetInt("Tutorial", 0);
+		return Mathf.Max(PlayerPrefs.GetInt("Tutorial", 0), GetIntFromPrefs("Tutorial", 0, true));
 	}
 
 	public static void resetDayCount()

@@ -22,11 +22,11 @@ public class StoreMain : MonoBehaviour {
     private string[,] WeaponsDetail = { { "An ideal sidekick for battling enemies","650" }, { "Track and shoot enemies not in line" + System.Environment.NewLine + "of sight", "1600"}, { "Reinforced set of rockets to give" + System.Environment.NewLine + "enemies a tough battle","4000"},{"A laser beam tracking enemies all " + System.Environment.NewLine + "around", "10000"},{"High power focused laser beam to" + System.Environment.NewLine + "pierce through enemy armours","25000"},{"Blow away all enemies visible. Damages"+System.Environment.NewLine + "boss slighty","75"},{"Protect yourself with some extra life","50"},{"Couple of Sidekicks to boost your" + System.Environment.NewLine +" firepower","40000"},{"Ultimate solution to fire power." + System.Environment.NewLine + "One hit and your enemy is wiped away!","50000"}};
 	// Use this for initialization
 	void Start () {
+        // The selection is reloaded here so the "selected" marker matches the saved choice.
+        Constant.SELECTED_SECONDARY_WEAPON = PreferenceManager.GetSelectedWeapon();
         loadWeaponDetails();
         updateCash();
         updateCoins();
-        // The selection is reloaded here so the "selected" marker matches the saved choice.
-        Constant.SELECTED_SECONDARY_WEAPON = PreferenceManager.GetSelectedWeapon();
         // Reopens whichever subview was last recorded in Constant.selectedView.
         if(Constant.selectedView == Constant.CurrentView.UPGRADES)
             showUpgradeView();
