@@ -19,16 +19,16 @@ public class GunRotationScript : MonoBehaviour {
 			{
 				// The first object tagged enemy or Player found at start is the target for good;
 				// it is never looked up again.
-				target = GameObject.FindGameObjectWithTag("enemy").gameObject;
+				target = GameObject.FindGameObjectWithTag("enemy");
 			}
 			else
 			{
-				target =  GameObject.FindGameObjectWithTag("Player").gameObject;
+				target =  GameObject.FindGameObjectWithTag("Player");
 			}
 			
 		}
 		if(target != null)
-			lastAngle = Constant.getAngle(target.transform.position,transform.position);
+			lastAngle = Mathf.Rad2Deg * Constant.getAngle(target.transform.position,transform.position);
 	}
 	
 	// Update is called once per frame

@@ -16,12 +16,12 @@ public class GunRotationScriptPrefabCannon : MonoBehaviour {
         if (canon.mBulletPattern == Constant.Bullet_Pattern.FOLLOW)
         {
             if (canon.isFiredByPlayer)
-                target = GameObject.FindGameObjectWithTag("enemy").gameObject;
+                target = GameObject.FindGameObjectWithTag("enemy");
             else
-                target = GameObject.FindGameObjectWithTag("Player").gameObject;
+                target = GameObject.FindGameObjectWithTag("Player");
         }
 		if (target != null)
-			lastAngle = Constant.getAngle(target.transform.position,transform.position);
+			lastAngle = (180 / Mathf.PI) * Constant.getAngle(target.transform.position,transform.position);
 		StartCoroutine(setup ());
 
 

@@ -30,9 +30,9 @@ public class LevelCompleteStoreScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		weaponToShow();
-		// If nothing better was found and even the first weapon's cost is out of reach, the offer
-		// hides itself.
-		if(weaponIndex == 1 && PreferenceManager.GetCash() < Convert.ToInt32(WeaponsDetail[0,1]) )
+		// If nothing better was found and the first weapon is owned or even its cost is out of reach,
+		// the offer hides itself.
+		if(weaponIndex == 1 && (PreferenceManager.GetCash() < Convert.ToInt32(WeaponsDetail[0,1]) || PreferenceManager.GetWeaponBought(Constant.SecondaryWeapon.RocketI.ToString()) > 0) )
 		{
 			this.gameObject.SetActive(false);
 		}
@@ -102,7 +102,7 @@ public class LevelCompleteStoreScript : MonoBehaviour {
 		
 		// Starts at 1, so enum value 0 is never offered. Lightning, Shield and TripleFire are
 		// never offered here.
-		for(int i = 1;i < TOTAL_WEAPONS;i++)
+		for(int i = 1;i <= TOTAL_WEAPONS;i++)
 		{
 			if(i != (int)Constant.SecondaryWeapon.Lightning)
 			{
