@@ -180,7 +180,7 @@ public static class CombatTests
 		}
 	}
 
-	public class Jobs : Scene
+	public class Plays : Scene
 	{
 		[Fact]
 		public void PlayerBulletKillsEnemy()
@@ -264,7 +264,7 @@ public static class CombatTests
 			Assert.Empty(Engine.Exceptions);
 		}
 
-		// Issue F: "next" on the level-complete screen leaves the next level running, not paused.
+		// "Next" on the level-complete screen leaves the next level running, not paused.
 		[Fact]
 		public void NextAfterAWonLevelLeavesTheNextLevelRunning()
 		{
@@ -282,7 +282,7 @@ public static class CombatTests
 			Assert.Equal(1, Time.timeScale);
 		}
 
-		// Issue 4: E1L1's table (one wave a line: 2C, then 2L,2R, then 3C,3L,3R) through the spawner, then the boss.
+		// E1L1's table (one wave a line: 2C, then 2L,2R, then 3C,3L,3R) through the spawner, then the boss.
 		// Each spawn gets a new RandomMovement along its path: C TopToDown, L TopToDownLeft, R TopToDownRight.
 		[Fact]
 		public void E1L1PlaysItsWavesInOrderThenTheBoss()

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Enemy prefabs of issue 10 as the host builds them, spawned by the episode's own spawner with its waves held.
+// Enemy prefabs as the host builds them, spawned by the episode's own spawner with its waves held.
 public class EnemyTests : GameTest
 {
 	public EnemyTests()

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The joins of issue 5: parts of the first commit that now start or read one another.
+// Parts of the game that start or read one another.
 public class JoinTests : GameTest
 {
 	readonly List<string> loaded = new List<string>();

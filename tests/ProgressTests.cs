@@ -225,7 +225,7 @@ public class ProgressTests : GameTest
 		Assert.Equal(2, Constant.CURRENT_EP);
 	}
 
-	// Rules the jobs rest on.
+	// The rules these rest on.
 
 	[Fact]
 	public void UpgradePastTopLevelIsDroppedWhole()

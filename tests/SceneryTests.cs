@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 10's scenery and level-scene objects in the episode scenes as the host builds them.
+// The scenery and level-scene objects of the episode scenes as the host builds them.
 public class SceneryTests : GameTest
 {
 	// The episode scene as a player reaches it: the first scene, then the episode.
