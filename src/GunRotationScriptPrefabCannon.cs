@@ -21,7 +21,7 @@ public class GunRotationScriptPrefabCannon : MonoBehaviour {
                 target = GameObject.FindGameObjectWithTag("Player");
         }
 		if (target != null)
-			lastAngle = (180 / Mathf.PI) * Constant.getAngle(target.transform.position,transform.position);
+			lastAngle = Mathf.Rad2Deg * Constant.getAngle(target.transform.position,transform.position);
 		StartCoroutine(setup ());
 
 
@@ -43,7 +43,7 @@ public class GunRotationScriptPrefabCannon : MonoBehaviour {
             if (target != null)
             {
                 float angle = Constant.getAngle(target.transform.position,transform.position);
-                float finalAngle = Mathf.MoveTowardsAngle(lastAngle, (180 / Mathf.PI) * angle, tolerance * Time.deltaTime);
+                float finalAngle = Mathf.MoveTowardsAngle(lastAngle, Mathf.Rad2Deg * angle, tolerance * Time.deltaTime);
                 transform.localRotation = Quaternion.Euler(0, 0, finalAngle + offset);
                 lastAngle = finalAngle;
             }
