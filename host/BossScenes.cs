@@ -56,7 +56,7 @@ public static partial class Scenes
 	static void OtherBosses(EnemyContaierHandler spawner, PlayerBullet bullet)
 	{
 		spawner.canHaveOtherEpisodeBosses = true;
-		spawner.bosses = new GameObject[10];
+		spawner.bosses = new GameObject[Constant.LEVEL_PER_EPISODE];
 		spawner.bosses[0] = Tank("Boss1", typeof(BossScript), bullet).gameObject;
 		BossScript boss2 = Tank("Boss2", typeof(Boss2Script), bullet);
 		EnemyScript drone = Enemy(1, bullet, null, false);
@@ -72,7 +72,7 @@ public static partial class Scenes
 		spawner.bosses[2] = Boss3(bullet);
 		spawner.bosses[3] = Tank("Boss4", typeof(Boss4Script), bullet).gameObject;
 		spawner.bosses[4] = Boss5(bullet);
-		for (int level = 6; level <= 10; level++) spawner.bosses[level - 1] = spawner.Boss;
+		for (int level = 6; level <= Constant.LEVEL_PER_EPISODE; level++) spawner.bosses[level - 1] = spawner.Boss;
 	}
 
 	// A tank boss prefab of another episode over BossSource's first point.

@@ -78,7 +78,7 @@ public static partial class Scenes
 	static GameObject LevelPanel(Transform parent, float x)
 	{
 		GameObject panel = Make.Obj("LevelPanel", parent, x, 0, typeof(PlayScreen));
-		for (int level = 1; level <= 10; level++)
+		for (int level = 1; level <= Constant.LEVEL_PER_EPISODE; level++)
 			Make.Obj(level.ToString(), panel.transform, 90 + (level - 1) % 5 * 75, 500 - (level - 1) / 5 * 100, typeof(LevelButtonScript))
 				.GetComponent<LevelButtonScript>().PlayView = panel.GetComponent<PlayScreen>();
 		return panel;

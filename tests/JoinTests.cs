@@ -42,7 +42,7 @@ public class JoinTests : GameTest
 		Engine.Build(() =>
 		{
 			panel = Make.Obj("LevelPanel", null, 0, 0, typeof(PlayScreen));
-			for (int level = 1; level <= 10; level++)
+			for (int level = 1; level <= Constant.LEVEL_PER_EPISODE; level++)
 				Make.Obj(level.ToString(), panel.transform, 0, 0, typeof(LevelButtonScript)).GetComponent<LevelButtonScript>().PlayView = panel.GetComponent<PlayScreen>();
 		});
 		Engine.Frame();
