@@ -329,7 +329,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < n; j++)
 					if ((body[i] || body[j]) && minX[i] < maxX[j] && minX[j] < maxX[i] && minY[i] < maxY[j] && minY[j] < maxY[i])
 					{
-						var pair = (boxes[i] as Collider, boxes[j] as Collider);
+						(Collider, Collider) pair = (boxes[i], boxes[j]);
 						now.Add(pair);
 						contacts.Add((pair.Item1, pair.Item2, !touching.Contains(pair)));
 					}
